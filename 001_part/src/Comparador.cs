@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members or logic.
+/// </summary>
+public class Comparador {
+
+}

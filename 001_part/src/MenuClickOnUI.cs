@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class MenuClickOnUI : MonoBehaviour
+{
+
+    public static bool clickOnAir = false;
+
+    public void clicked()
+    {
+        clickOnAir = true;
+    }
+
+    public void parouClick()
+    {
+        clickOnAir = false;
+    }
+
+}
