@@ -28,7 +28,7 @@ public class MenuCameraOrbit : MonoBehaviour
     int stateClick = 0;
     int ctdClick = 0;
     
-    PinchZoom2 pinch;
+    MenuPinchZoom pinch;
 
     [HideInInspector]
     public float firstDistance;
@@ -54,7 +54,7 @@ public class MenuCameraOrbit : MonoBehaviour
 
     public void resetCamera()
     {
-        pinch = GetComponent<PinchZoom2>();
+        pinch = GetComponent<MenuPinchZoom>();
         pinch.maxDistance = firstDistance * 1.5f;
         pinch.minDistance = -firstDistance * 0.3f;
 

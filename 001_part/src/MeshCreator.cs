@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.IO;
 using System.Collections.Generic;
+using System.Runtime.Serialization.Formatters.Binary;
 
 public class MeshCreator : MonoBehaviour {
 
@@ -143,6 +144,60 @@ public class MeshCreator : MonoBehaviour {
 				
 			}
 			
+		}
+
+		Debug.Log("Terminou");
+	}
+
+	/// <summary>
+	/// Builds the cubes of each tile's "&lt;tile&gt;.bytes" list (written by createFileByArea) under
+	/// that tile, placed as PivotColision places them.
+	/// </summary>
+	private void createMeshsFromFile(){
+		CreateMesh.listOfMaterials = listOfMaterials;
+		if(transform.Find("0") == null){
+			addMeshColiderToPivot();
+		}
+
+		for (int i = 0; i < 400; i++) {
+			FileSerializableManager fsm = new FileSerializableManager(i+".bytes");
+			ArrayList buildingsList = fsm.loadFile ();
+
+			if(buildingsList.Count > 0){
+				GameObject parentTo = new GameObject("OSM/"+i);
+				parentTo.layer = LayerMask.NameToLayer("Buildings");
+				parentTo.isStatic = true;
+
+				for (int k = 0; k < buildingsList.Count; k++) {
+					BuildingPersist building = (BuildingPersist)buildingsList[k];
+					CreateMesh.CreateCube(" "+i+" a:"+building.scaleY, new Vector3(building.x, building.scaleY/2, building.z), new Vector3(building.scaleX, building.scaleY, building.scaleZ), parentTo.transform, -building.angle, LayerMask.NameToLayer("Buildings"));
+				}
+
+				parentTo.transform.parent = transform.Find(string.Empty + i);
+				parentTo.transform.localPosition = Vector3.zero;
+			}
+		}
+
+		Debug.Log("Terminou");
+	}
+
+	/// <summary>
+	/// Turns each tile's "&lt;tile&gt;.bytes" list into the binary list (an ArrayList of
+	/// BuildingPersist) that PivotColision loads from Resources/OSM/&lt;tile&gt;.bytes.
+	/// </summary>
+	private void createDatFilesFromFiles(){
+		string folder = Application.dataPath + "/Resources/OSM/";
+		Directory.CreateDirectory(folder);
+
+		for (int i = 0; i < 400; i++) {
+			FileSerializableManager fsm = new FileSerializableManager(i+".bytes");
+			ArrayList buildingsList = fsm.loadFile ();
+
+			if(buildingsList.Count > 0){
+				using (FileStream file = File.Create(folder + i + ".bytes")) {
+					new BinaryFormatter().Serialize(file, buildingsList);
+				}
+			}
 		}
 
 		Debug.Log("Terminou");

@@ -21,14 +21,19 @@ public class TGGameManager : MonoBehaviour
 
 	private RectTransform[] lstAirplaneOnHud;
 
-	private string[] airportNames = new string[] {"CDW-Essex County\nIntl. Airport",
-												  "EWR-Newark Liberty\nIntl. Airport",
-												  "JFK-John F. Kennedy\nIntl. Airport",
-												  "LDJ-Linden\nIntl. Airport",
-												  "LGA-LaGuardia\nIntl. Airport",
-												  "MMU-Morristown\nExecutive Airport",
-												  "N07-Lincoln Park\nIntl. Airport",
-												  "TEB-Teterboro\nIntl. Airport"
+	private string[] airportNames = new string[] {"OIBA-Abumusa\nIsland Airport",
+												  "OIBS-Sirri\nIsland Airport",
+												  "OM01-Al Saqr\nField Airport",
+												  "OM11-Abu Dhabi\nNortheast Airport",
+												  "OMAA-Abu Dhabi\nIntl. Airport",
+												  "OMAD-Al Bateen\nExecutive Airport",
+												  "OMDB-Dubai\nIntl. Airport",
+												  "OMDM-Al\nMinhad Airbase",
+												  "OMFJ-Fujairah\nIntl. Airport",
+												  "OMRK-Ras\nAl Khaimah\nIntl. Airport",
+												  "OMSJ-Sharjah\nIntl. Airport",
+												  "OOKB-Khasab\nAirport",
+												  "OMDW-Al Maktoum\nIntl. Airport"
 												 };
 
 	private Vector2 canvasScalerResolution;

@@ -51,7 +51,7 @@ public class TGAds : MonoBehaviour {
 		FetchHZIncentivizedAd();
 		FetchHZInterstitialAd();
 
-		if (TGBuildConfig.BUILD_TYPE == TGBuildConfig.Type.GOOGLE_PLAY
+		if (TGBuildConfig.BUILD_TYPE == TGBuildType.GOOGLE_PLAY
 			&& PlayerPrefs.GetInt("PURCHASED_REMOVE_ADS") == 0)
 		{
 			HZBannerShowOptions options = new HZBannerShowOptions();
@@ -152,14 +152,14 @@ public class TGAds : MonoBehaviour {
 	//fetch para cache
 	private void FetchHZInterstitialAd()
 	{
-		if (TGBuildConfig.BUILD_TYPE == TGBuildConfig.Type.GOOGLE_PLAY) {
+		if (TGBuildConfig.BUILD_TYPE == TGBuildType.GOOGLE_PLAY) {
 			HZInterstitialAd.Fetch ();
 		}
 	}
 
 	private void FetchHZIncentivizedAd()
 	{
-		if (TGBuildConfig.BUILD_TYPE == TGBuildConfig.Type.GOOGLE_PLAY) {
+		if (TGBuildConfig.BUILD_TYPE == TGBuildType.GOOGLE_PLAY) {
 			HZIncentivizedAd.Fetch ();
 		}
 	}
@@ -173,7 +173,7 @@ public class TGAds : MonoBehaviour {
 
 	public void ShowBanner()
 	{
-		if (TGBuildConfig.BUILD_TYPE == TGBuildConfig.Type.GOOGLE_PLAY
+		if (TGBuildConfig.BUILD_TYPE == TGBuildType.GOOGLE_PLAY
 			&& PlayerPrefs.GetInt("PURCHASED_REMOVE_ADS") == 0
 			&& CheckAdsTimeout())
 		{
@@ -198,7 +198,7 @@ public class TGAds : MonoBehaviour {
 	//Mostrar o interstitial
 	public bool ShowInterstitial()
 	{
-		if (TGBuildConfig.BUILD_TYPE == TGBuildConfig.Type.GOOGLE_PLAY
+		if (TGBuildConfig.BUILD_TYPE == TGBuildType.GOOGLE_PLAY
 			&& PlayerPrefs.GetInt("PURCHASED_REMOVE_ADS") == 0
 			&& CheckAdsTimeout ()) 
 		{

@@ -24,10 +24,14 @@ namespace Uniject.Impl
         #region ILogger implementation
 
         /// <summary>
-        /// Discards its input, so the formatting done in the overload below has no visible effect.
+        /// Written only in debug builds, with the prefix, as errors are.
         /// </summary>
         public void Log (string message)
         {
+            if (Debug.isDebugBuild)
+            {
+                Debug.Log (formatMessageWithPrefix (message));
+            }
         }
 
         public void Log (string message, object[] args)

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Uniject.Impl
 {
     /// <summary>
-    /// Reads come from PlayerPrefs. SetInt and SetString leave PlayerPrefs unchanged.
+    /// Reads and writes go through PlayerPrefs.
     /// </summary>
     public class UnityPlayerPrefsStorage : IStorage
     {
@@ -20,6 +20,7 @@ namespace Uniject.Impl
 
         public void SetInt(string key, int value)
         {
+            PlayerPrefs.SetInt(key, value);
         }
 
         public string GetString(string key, string defaultValue)
@@ -29,6 +30,7 @@ namespace Uniject.Impl
 
         public void SetString(string key, string val)
         {
+            PlayerPrefs.SetString(key, val);
         }
         #endregion
     }

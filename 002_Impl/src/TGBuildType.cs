@@ -1,0 +1,8 @@
+public enum TGBuildType
+{
+	Free,
+	Paid,
+	Premium,
+	GOOGLE_PLAY,
+	AMAZON
+}

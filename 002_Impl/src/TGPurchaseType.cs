@@ -1,0 +1,6 @@
+public enum TGPurchaseType
+{
+	NonConsumable,
+	Consumable,
+	Subscription
+}

@@ -1,0 +1,6 @@
+// Stand-in for Unibill's initialisation result passed to onBillerReady.
+public enum UnibillState
+{
+	SUCCESS,
+	CRITICAL_ERROR
+}
