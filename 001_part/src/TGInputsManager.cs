@@ -81,11 +81,11 @@ public class TGInputsManager : MonoBehaviour
 		}
 		if (checkButton(inputThrottleMax))
 		{
-			TGAircraft.aircraft.engineManager.throttle = 1;
+			TGAircraftFacade.throttle = 1;
 		}
 		if (checkButton(inputThrottleMin))
 		{
-			TGAircraft.aircraft.engineManager.throttle = 0;
+			TGAircraftFacade.throttle = 0;
 		}
 		if (checkButton(inputThrottleReverseMax))
 		{

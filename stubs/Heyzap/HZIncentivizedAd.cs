@@ -1,5 +1,5 @@
-// Stand-in for Heyzap's rewarded video: Fetch makes one ad available, Show plays it at once to the end
-// ("show", "incentivized_result_complete", "hide").
+// Stand-in for Heyzap's rewarded video: Fetch makes one ad available, Show plays it at once ("show"),
+// and its result comes on the next frame, as the SDK's callback does ("incentivized_result_complete", "hide").
 using UnityEngine;
 
 namespace Heyzap
@@ -39,8 +39,17 @@ namespace Heyzap
 			available = false;
 			Debug.Log("[Heyzap] rewarded video shown");
 			Raise("show");
-			Raise("incentivized_result_complete");
-			Raise("hide");
+			new GameObject("Heyzap rewarded video").AddComponent<Playback>();
+		}
+
+		class Playback : MonoBehaviour
+		{
+			void Update()
+			{
+				Destroy(gameObject);
+				Raise("incentivized_result_complete");
+				Raise("hide");
+			}
 		}
 
 		internal static void Reset()

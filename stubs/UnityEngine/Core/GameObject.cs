@@ -2,6 +2,7 @@
 // the cube primitive.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -53,9 +54,24 @@ namespace UnityEngine
 			if (componentType == typeof(Transform)) return m_Transform;
 			if (componentType == typeof(RectTransform)) return m_Transform as RectTransform ?? ToRectTransform();
 			Component c = (Component)Activator.CreateInstance(componentType, true);
+			if (componentType.Assembly != typeof(GameObject).Assembly) EmptySerialized(c);
 			Attach(c);
 			if (live) Engine.Wake(c);
 			return c;
+		}
+
+		// As Unity's serializer leaves a new script: its serialized strings, arrays and lists empty, not null.
+		static void EmptySerialized(Component c)
+		{
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.GetValue(c) != null) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(c, "");
+					else if (ft.IsArray && ft.GetArrayRank() == 1) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
+				}
 		}
 
 		internal void Attach(Component c)

@@ -17,8 +17,19 @@ namespace UnityEngine
 		static Dictionary<long, (Collider a, Collider b)> overlaps = new Dictionary<long, (Collider, Collider)>();
 		internal static int lastColliderId;
 
+		// The project's layer collision matrix (Unity's physics settings), set by the host.
+		static readonly bool[,] ignored = new bool[32, 32];
+
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			ignored[layer1, layer2] = ignored[layer2, layer1] = ignore;
+		}
+
+		static bool Ignored(Shape a, Shape b) => ignored[a.collider.gameObject.layer, b.collider.gameObject.layer];
+
 		internal static void Reset()
 		{
+			Array.Clear(ignored);
 			overlaps.Clear();
 			gravity = defaultGravity;
 		}
@@ -79,7 +90,7 @@ namespace UnityEngine
 				{
 					Shape cur = shapes[i];
 					foreach (Shape st in statics)
-						if (Rest(rb, cur, st)) cur = cur.collider.Shape();
+						if (!Ignored(cur, st) && Rest(rb, cur, st)) cur = cur.collider.Shape();
 				}
 			}
 			for (int i = 0; i < shapes.Count; i++)
@@ -100,7 +111,7 @@ namespace UnityEngine
 				{
 					Shape b = shapes[j];
 					if (i == j || b.rb == a.rb || (b.rb != null && j < i)) continue;
-					if (!a.collider.isTrigger && !b.collider.isTrigger) continue;
+					if (!a.collider.isTrigger && !b.collider.isTrigger || Ignored(a, b)) continue;
 					if (!Overlap(a, b, ContactOffset)) continue;
 					int ia = a.collider.Id, ib = b.collider.Id;
 					long key = ia < ib ? ((long)ia << 32) | (uint)ib : ((long)ib << 32) | (uint)ia;

@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// A test through the host: a fresh save folder and fresh stand-ins, the scenes registered, the
+/// game started at LoadingScene (or another scene) as the host starts it.
+/// </summary>
+public abstract class HostTest : IDisposable
+{
+	protected readonly string dataPath = Path.Combine (Path.GetTempPath (), "flightgame-tests-" + Guid.NewGuid ().ToString ("N"));
+
+	protected HostTest ()
+	{
+		Application.persistentDataPath = dataPath;
+		Unibiller.ResetForTest ();
+		Heyzap.HeyzapAds.ResetForTest ();
+		Social.testSignedInUser = null;
+		Debug.logged.Clear ();
+		Application.openedURLs.Clear ();
+		AndroidJavaClass.calls.Clear ();
+		TGBuildConfig.BUILD_TYPE = TGBuildType.Free;
+	}
+
+	protected static void Start (string scene = "LoadingScene", float seconds = 2f)
+	{
+		GameHost.Start (scene, seconds);
+	}
+
+	/// <summary>A typed command; it must be carried out (no "not on screen" or error answer).</summary>
+	protected static void Do (string command)
+	{
+		Assert.Equal ("", GameHost.Exec (command));
+	}
+
+	protected static GameObject Find (string path)
+	{
+		GameObject go = GameHost.Find (path);
+		Assert.True (go != null, "not on screen: " + path);
+		return go;
+	}
+
+	protected static void NoErrors ()
+	{
+		Assert.Empty (Debug.logged.Where (l => l.StartsWith ("[Error]")));
+	}
+
+	public virtual void Dispose ()
+	{
+		Engine.Reset ();
+		TGBuildConfig.BUILD_TYPE = TGBuildType.Free;
+		try {
+			Directory.Delete (dataPath, true);
+		} catch (IOException) {
+		}
+	}
+}
