@@ -22,6 +22,8 @@ public abstract class HostTest : IDisposable
 		Application.openedURLs.Clear ();
 		AndroidJavaClass.calls.Clear ();
 		TGBuildConfig.BUILD_TYPE = TGBuildType.Free;
+		// The catalogue takes what the build owns once, when first read: read it in a Free build.
+		Assert.NotEmpty (TGInApps.INAPPS);
 	}
 
 	protected static void Start (string scene = "LoadingScene", float seconds = 2f)

@@ -103,9 +103,8 @@ public class HUDWeaterTime : MonoBehaviour {
 		sliderVisibility.value = valueVisibility / 50000f;
 		sliderWindSpeed.value = valueWindSpeed / 45f;
 		sliderWindDirection.value = valueWindDirection / 360f;
-		// Turbulence is stored as an index, while the slider maps 0..1 across the five names, so
-		// this only roughly restores the slider.
-		sliderTurbulence.value = valueTurbulence;
+		// Turbulence is stored as an index, while the slider maps 0..1 across the five names.
+		sliderTurbulence.value = valueTurbulence / (float) turbulenceNames.Length;
 		sliderTemperature.value = (valueTemperature) / 70f;
 
 		onChangeVisibility();

@@ -292,6 +292,8 @@ public class TGAircraftFacade : MonoBehaviour {
 	void Start () {
 		
 		hudControls = myHudControl;
+		// Each flight starts undecided: a completion of an earlier flight must not hide this one's failure.
+		missionCompleted = false;
 		
 		if (simulateAircraft) {
 			GameObject go = new GameObject("Aircraft");

@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.WWW (Unity is not here): a real HTTP GET on a background task with
-// HttpClient (which follows HTTP_PROXY); a coroutine yielding it waits until it is done.
+// HttpClient (through HTTP_PROXY as set when the WWW is made); a coroutine yielding it waits until it is done.
 using System;
+using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -10,7 +12,8 @@ namespace UnityEngine
 {
 	public class WWW : CustomYieldInstruction, IDisposable
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		// One client per proxy: HttpClient's own default proxy is read once a process.
+		static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
 
 		public readonly string url;
 		readonly CancellationTokenSource cancel = new CancellationTokenSource();
@@ -21,10 +24,15 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
-			Task.Run(Fetch);
+			string proxy = Environment.GetEnvironmentVariable("HTTP_PROXY") ?? Environment.GetEnvironmentVariable("http_proxy") ?? "";
+			HttpClient client;
+			lock (clients)
+				if (!clients.TryGetValue(proxy, out client))
+					clients[proxy] = client = new HttpClient(new HttpClientHandler { UseProxy = proxy != "", Proxy = proxy != "" ? new WebProxy(proxy) : null }) { Timeout = TimeSpan.FromSeconds(30) };
+			Task.Run(() => Fetch(client));
 		}
 
-		async Task Fetch()
+		async Task Fetch(HttpClient client)
 		{
 			try
 			{
