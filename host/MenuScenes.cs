@@ -122,6 +122,9 @@ public static class MenuScenes
 		Build.Add<EventSystem> (null, "EventSystem");
 		GameObject c = Canvas ("MenuCanvas");
 		MenuHudManager hud = c.AddComponent<MenuHudManager> ();
+		// OffersManager listens for the store's prices from its Start, so it is made before MenuMissions
+		// brings up TGTools, whose store (the stand-in answers at once) starts right after it.
+		Build.Add<OffersManager> (c, "OffersBanner");
 
 		// Hangar: spawn point, lights facing the camera, glows, the A380 corner.
 		GameObject hangar = hud.hangar = Build.Path (null, "Hangar");
@@ -140,7 +143,7 @@ public static class MenuScenes
 		cam.AddComponent<Camera> ();
 		cam.AddComponent<AudioListener> ();
 		cam.AddComponent<MenuPinchZoom> ();
-		cam.AddComponent<MenuCameraOrbit> ();
+		cam.AddComponent<MenuCameraOrbit> ().firstDistance = 20;
 		cam.AddComponent<MenuCamera> ();
 		for (int i = 0; i < 2; i++) {
 			MenuGlowLookAt glow = Build.Add<MenuGlowLookAt> (hangar, "Glows/Glow" + (i + 1));

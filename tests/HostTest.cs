@@ -24,6 +24,15 @@ public abstract class HostTest : IDisposable
 		TGBuildConfig.BUILD_TYPE = TGBuildType.Free;
 		// The catalogue takes what the build owns once, when first read: read it in a Free build.
 		Assert.NotEmpty (TGInApps.INAPPS);
+		Relaunch ();
+	}
+
+	/// <summary>What a new launch of the app clears: the scene LoadingScene was sent to, a finger left on the air.</summary>
+	static void Relaunch ()
+	{
+		TGLoadingScene.nextSceneName = "MenuScene";
+		TGLoadingScene.showFeaturedGame = false;
+		MenuClickOnUI.clickOnAir = false;
 	}
 
 	protected static void Start (string scene = "LoadingScene", float seconds = 2f)
@@ -46,13 +55,14 @@ public abstract class HostTest : IDisposable
 
 	protected static void NoErrors ()
 	{
-		Assert.Empty (Debug.logged.Where (l => l.StartsWith ("[Error]")));
+		Assert.DoesNotContain (Debug.logged, l => l.StartsWith ("[Error]"));
 	}
 
 	public virtual void Dispose ()
 	{
 		Engine.Reset ();
 		TGBuildConfig.BUILD_TYPE = TGBuildType.Free;
+		Relaunch ();
 		try {
 			Directory.Delete (dataPath, true);
 		} catch (IOException) {
