@@ -67,6 +67,18 @@ public static class GameScenes
 	}
 
 	/// <summary>The ground and "AIRPORTS": per ICAO its runway and, 100 m in from each end, its thresholds.</summary>
+	/// <summary>What the flight scenes hold besides the world: the event system, the shadow and the sky.</summary>
+	public static void BuildSkyAndShadow ()
+	{
+		Build.Add<EventSystem> (null, "EventSystem");
+		Build.Add<ShadowManager> (null, "ShadowManager");
+		GameObject sky = Build.Path (null, "Sky Dome");
+		sky.AddComponent<TOD_Sky> ();
+		sky.AddComponent<TOD_Time> ();
+		sky.AddComponent<TOD_WeatherManager> ();
+		sky.AddComponent<TOD_Quality> ();
+	}
+
 	public static Transform BuildWorld ()
 	{
 		BoxCollider ground = Build.Add<BoxCollider> (null, "Ground");
@@ -143,13 +155,7 @@ public static class GameScenes
 		Build.Add<LineRenderer> (earth, "Route").gameObject.AddComponent<TGDrawRoute> ();
 		earth.SetActive (false);
 
-		Build.Add<EventSystem> (null, "EventSystem");
-		Build.Add<ShadowManager> (null, "ShadowManager");
-		GameObject sky = Build.Path (null, "Sky Dome");
-		sky.AddComponent<TOD_Sky> ();
-		sky.AddComponent<TOD_Time> ();
-		sky.AddComponent<TOD_WeatherManager> ();
-		sky.AddComponent<TOD_Quality> ();
+		BuildSkyAndShadow ();
 
 		// The city: MeshCreator lays the trigger tiles, BuildingsManager's sphere around the aircraft
 		// makes each tile it touches load OSM/<tile> and build its cubes.

@@ -174,13 +174,7 @@ public static class ToolsScenes
 		aircraft.name = "a380_800";
 		aircraft.GetComponentInChildren<CameraManager> ().cameraIndex = (int) TGAircraftFacade.Cameras.orbit;
 		Object.Instantiate (Resources.Load<GameObject> ("Hud/HUD-PRO")).name = "HUD-PRO";
-		Build.Add<EventSystem> (null, "EventSystem");
-		Build.Add<ShadowManager> (null, "ShadowManager");
-		GameObject sky = Build.Path (null, "Sky Dome");
-		sky.AddComponent<TOD_Sky> ();
-		sky.AddComponent<TOD_Time> ();
-		sky.AddComponent<TOD_WeatherManager> ();
-		sky.AddComponent<TOD_Quality> ();
+		GameScenes.BuildSkyAndShadow ();
 		Build.Add<TGScreenShoot> (null, "ScreenShoot").airports = airports;
 	}
 }
