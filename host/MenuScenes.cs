@@ -267,8 +267,8 @@ public static class MenuScenes
 		hud.layoutMission = Build.Path (hud.hudMissions.gameObject, "Layout");
 		Font (hud.layoutMission, "Title", "DEPARTURES");
 		missions.scrollContent = Build.Rect (hud.layoutMission, "Scroll/Content");
-		missions.flyButton = Build.Button (hud.layoutMission, "Fly", buy, "OnButtonPressed").gameObject;
-		Font (missions.flyButton, "Label", "FLY");
+		// In the globe view the buy button is the one that flies: a locked flight hides it.
+		missions.flyButton = buy.gameObject;
 
 		hud.hudOptions = Build.Rect (c, "Options");
 		hud.hudOptions.anchoredPosition = new Vector2 (400, 0);

@@ -146,7 +146,7 @@ public class MenuTests : HostTest
 		Assert.False (Shown (Flights + "2_OMDW_OMAA/FLIGHT_STATUS"));
 
 		Do ("tap " + Flights + "2_OMDW_OMAA");
-		Assert.False (Shown ("MenuCanvas/Missions/Layout/Fly"));
+		Assert.False (Shown ("MenuCanvas/Bottom/Play"));
 		Near (Find ("EarthMenu/Airports/OMAA").transform.position, route.GetPosition (route.positionCount - 1));
 		AssertPurchaseFailed ("unlockdepartures");
 
@@ -155,7 +155,7 @@ public class MenuTests : HostTest
 		Assert.Equal ("ON-TIME", Text (Flights + "3_OMAA_OMDB/FLIGHT_STATUS"));
 		Assert.False (Shown (Flights + "2_OMDW_OMAA/IMAGE-LOCKER"));
 		Do ("tap " + Flights + "2_OMDW_OMAA");
-		Find ("MenuCanvas/Missions/Layout/Fly");
+		Find ("MenuCanvas/Bottom/Play");
 		Assert.Equal (2, PlayerPrefs.GetInt ("MENU_MISSION_SELECTED_NUMBER"));
 		NoErrors ();
 	}
@@ -168,7 +168,7 @@ public class MenuTests : HostTest
 		Assert.True (Find ("EarthMenu/EarthCamera").GetComponent<Camera> ().enabled);
 		Assert.False (Shown ("HangarCamera"));
 		Find ("MenuCanvas/Options/Back");
-		Do ("tap MenuCanvas/Missions/Layout/Fly");
+		Do ("tap MenuCanvas/Bottom/Play");
 		Find ("LoadingCanvas");
 		Assert.Equal ("GameScene", TGLoadingScene.nextSceneName);
 		Do ("run 0.5");
