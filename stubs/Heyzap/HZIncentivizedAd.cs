@@ -8,38 +8,26 @@ namespace Heyzap
 	{
 		public delegate void AdDisplayListener(string state, string tag);
 
-		private const string TAG = "default";
-		private static AdDisplayListener listener;
-		private static bool available;
+		private static readonly HZAdSlot slot = new HZAdSlot("rewarded video");
 
 		public static void SetDisplayListener(AdDisplayListener displayListener)
 		{
-			listener = displayListener;
+			slot.listener = displayListener == null ? null : new System.Action<string, string>(displayListener);
 		}
 
 		public static void Fetch()
 		{
-			if (!HeyzapAds.started) return;
-			available = true;
-			Raise("available");
+			slot.Fetch();
 		}
 
 		public static bool IsAvailable()
 		{
-			return available;
+			return slot.available;
 		}
 
 		public static void Show()
 		{
-			if (!available)
-			{
-				Raise("failed");
-				return;
-			}
-			available = false;
-			Debug.Log("[Heyzap] rewarded video shown");
-			Raise("show");
-			new GameObject("Heyzap rewarded video").AddComponent<Playback>();
+			if (slot.Play()) new GameObject("Heyzap rewarded video").AddComponent<Playback>();
 		}
 
 		class Playback : MonoBehaviour
@@ -47,20 +35,14 @@ namespace Heyzap
 			void Update()
 			{
 				Destroy(gameObject);
-				Raise("incentivized_result_complete");
-				Raise("hide");
+				slot.Raise("incentivized_result_complete");
+				slot.Raise("hide");
 			}
 		}
 
 		internal static void Reset()
 		{
-			listener = null;
-			available = false;
-		}
-
-		private static void Raise(string state)
-		{
-			if (listener != null) listener(state, TAG);
+			slot.Reset();
 		}
 	}
 }

@@ -1,55 +1,35 @@
 // Stand-in for Heyzap's interstitial ad: Fetch makes one ad available, Show plays it at once ("show", "hide").
-using UnityEngine;
-
 namespace Heyzap
 {
 	public static class HZInterstitialAd
 	{
 		public delegate void AdDisplayListener(string state, string tag);
 
-		private const string TAG = "default";
-		private static AdDisplayListener listener;
-		private static bool available;
+		private static readonly HZAdSlot slot = new HZAdSlot("interstitial");
 
 		public static void SetDisplayListener(AdDisplayListener displayListener)
 		{
-			listener = displayListener;
+			slot.listener = displayListener == null ? null : new System.Action<string, string>(displayListener);
 		}
 
 		public static void Fetch()
 		{
-			if (!HeyzapAds.started) return;
-			available = true;
-			Raise("available");
+			slot.Fetch();
 		}
 
 		public static bool IsAvailable()
 		{
-			return available;
+			return slot.available;
 		}
 
 		public static void Show()
 		{
-			if (!available)
-			{
-				Raise("failed");
-				return;
-			}
-			available = false;
-			Debug.Log("[Heyzap] interstitial shown");
-			Raise("show");
-			Raise("hide");
+			if (slot.Play()) slot.Raise("hide");
 		}
 
 		internal static void Reset()
 		{
-			listener = null;
-			available = false;
-		}
-
-		private static void Raise(string state)
-		{
-			if (listener != null) listener(state, TAG);
+			slot.Reset();
 		}
 	}
 }
