@@ -6,6 +6,9 @@ class Handler(http.server.SimpleHTTPRequestHandler):
     def translate_path(self, path):
         return super().translate_path(urllib.parse.urlsplit(path).path)
 
+class Server(http.server.ThreadingHTTPServer):
+    request_queue_size = 64  # the game asks for its 14 images at once
+
 port = int(sys.argv[1]) if len(sys.argv) > 1 else 8765
 root = os.path.dirname(os.path.abspath(__file__))
-http.server.ThreadingHTTPServer(("127.0.0.1", port), functools.partial(Handler, directory=root)).serve_forever()
+Server(("127.0.0.1", port), functools.partial(Handler, directory=root)).serve_forever()
