@@ -164,7 +164,7 @@ public static class ToolsScenes
 		buy.InAppPrice = Build.Text (c, "BuyButton/Price").gameObject;
 	}
 
-	// The A380 on OMDB's runway 30L with its views (the game camera at the orbit one), the HUD, the
+	// The A380 held still on OMDB's runway 30L with its views (the game camera at the orbit one), the HUD, the
 	// airports, a frozen sky.
 	static void ScreenShotScene ()
 	{
@@ -172,6 +172,7 @@ public static class ToolsScenes
 		GameObject aircraft = TGStaticsAndTools.InstantiateAtZero (Resources.Load<GameObject> ("Aircraft/a380_800"),
 			airports.Find ("OMDB/Runway_OMDB_30L_Threshold"));
 		aircraft.name = "a380_800";
+		aircraft.GetComponent<Rigidbody> ().isKinematic = true;
 		aircraft.GetComponentInChildren<CameraManager> ().cameraIndex = (int) TGAircraftFacade.Cameras.orbit;
 		Object.Instantiate (Resources.Load<GameObject> ("Hud/HUD-PRO")).name = "HUD-PRO";
 		GameScenes.BuildSkyAndShadow ();

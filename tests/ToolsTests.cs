@@ -137,11 +137,34 @@ public class ToolsTests : HostTest
 	public void T3_MoreGamesDownloadsFromTheContentServerAndShowsThemInItsCanvas ()
 	{
 		TGBuildConfig.BUILD_TYPE = TGBuildType.GOOGLE_PLAY;
-		Environment.SetEnvironmentVariable ("HTTP_PROXY", "http://127.0.0.1:8765");
-		Start ("TGToolsTestScene", 0.2f);
-		string served = Path.Combine (Engine.ResourcesPath, "..", "stubs", "moregames", "android_googleplay");
+		string moregames = Path.Combine (Engine.ResourcesPath, "..", "stubs", "moregames"), served = Path.Combine (moregames, "android_googleplay");
 		string[] files = Directory.GetFiles (served, "*.jpg").Select (Path.GetFileName).ToArray ();
-		WaitFor (() => PlayerPrefs.GetString ("TGMOREGAMES_CONFIG") != "" && files.All (f => File.Exists (Path.Combine (dataPath, f))));
+		// The content server stand-in, on a free port, reached through the proxy setting.
+		var free = new TcpListener (IPAddress.Loopback, 0);
+		free.Start ();
+		int port = ((IPEndPoint) free.LocalEndpoint).Port;
+		free.Stop ();
+		using System.Diagnostics.Process server = System.Diagnostics.Process.Start ("python3", new[] { Path.Combine (moregames, "serve.py"), port.ToString () });
+		try {
+			WaitFor (() => {
+				try {
+					using var probe = new TcpClient ("127.0.0.1", port);
+					return true;
+				} catch (SocketException) {
+					return false;
+				}
+			});
+			Environment.SetEnvironmentVariable ("HTTP_PROXY", "http://127.0.0.1:" + port);
+			Start ("TGToolsTestScene", 0.2f);
+			WaitFor (() => PlayerPrefs.GetString ("TGMOREGAMES_CONFIG") != "" && files.All (f => File.Exists (Path.Combine (dataPath, f))));
+			MoreGamesShown (served, files);
+		} finally {
+			server.Kill (true);
+		}
+	}
+
+	void MoreGamesShown (string served, string[] files)
+	{
 		Assert.Equal (1, PlayerPrefs.GetInt ("TGMOREGAMES_VERSION"));
 		string[] config = PlayerPrefs.GetString ("TGMOREGAMES_CONFIG").Split ('\n');
 		Assert.Equal (File.ReadAllText (Path.Combine (served, "config.txt")).Trim ().Split ('\n'), config);
