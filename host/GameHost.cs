@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -41,6 +42,10 @@ public static class GameHost
 				return Drag (Need (p, 1), float.Parse (p [2], inv), float.Parse (p [3], inv));
 			case "key":
 				return Key (string.Join (" ", p.Skip (1)));
+			case "axis":
+				return Axis (string.Join (" ", p.Skip (1).Take (p.Length - 2)), float.Parse (p [p.Length - 1], inv));
+			case "field":
+				return Field (Need (p, 1), p [2], string.Join (" ", p.Skip (3)));
 			case "run":
 				Engine.Run (float.Parse (p [1], inv));
 				return "";
@@ -186,6 +191,68 @@ public static class GameHost
 			Engine.Step ();
 		}
 		return "";
+	}
+
+	/// <summary>An input axis (a stick, the keys that feed it) held at VALUE, -1..1, until set again.</summary>
+	public static string Axis (string name, float value)
+	{
+		Input.SetAxis (name, Mathf.Clamp (value, -1, 1));
+		Engine.Step ();
+		return "";
+	}
+
+	/// <summary>
+	/// The editor's inspector: the game's component TYPE added to the object where it lacks it, and its
+	/// public FIELD (or the enabled box) set to VALUE: a bool, a number or a text; for a field that holds
+	/// an object, the object at the path VALUE (its Transform, its component, its renderer's material);
+	/// for an array, such values separated by commas.
+	/// </summary>
+	public static string Field (GameObject go, string typeAndField, string value)
+	{
+		int dot = typeAndField.LastIndexOf ('.');
+		Type type = dot > 0 ? typeof (TGAircraft).Assembly.GetType (typeAndField.Substring (0, dot)) : null;
+		if (type == null || !typeof (Component).IsAssignableFrom (type))
+			throw new HostException ("no component of the game: " + typeAndField);
+		string name = typeAndField.Substring (dot + 1);
+		FieldInfo field = type.GetField (name, BindingFlags.Public | BindingFlags.Instance);
+		PropertyInfo property = field == null ? type.GetProperty (name, BindingFlags.Public | BindingFlags.Instance) : null;
+		if (field == null && (property == null || !property.CanWrite))
+			throw new HostException ("no public field: " + typeAndField);
+		Component c = go.GetComponent (type) ?? go.AddComponent (type);
+		Type kind = field != null ? field.FieldType : property.PropertyType;
+		object v;
+		if (kind.IsArray) {
+			string[] items = value.Split (',');
+			Array array = Array.CreateInstance (kind.GetElementType (), items.Length);
+			for (int i = 0; i < items.Length; i++)
+				array.SetValue (Value (kind.GetElementType (), items [i].Trim ()), i);
+			v = array;
+		} else {
+			v = Value (kind, value);
+		}
+		if (field != null)
+			field.SetValue (c, v);
+		else
+			property.SetValue (c, v);
+		Engine.Step ();
+		return "";
+	}
+
+	static object Value (Type kind, string value)
+	{
+		if (kind == typeof (string))
+			return value;
+		if (!typeof (UnityEngine.Object).IsAssignableFrom (kind))
+			return Convert.ChangeType (value, kind, inv);
+		GameObject at = Find (value);
+		if (at == null)
+			throw new HostException ("not on screen: " + value);
+		if (kind == typeof (GameObject))
+			return at;
+		UnityEngine.Object found = kind == typeof (Material) ? at.GetComponent<Renderer> ()?.sharedMaterial : at.GetComponent (kind);
+		if (found == null)
+			throw new HostException ("no " + kind.Name + " on " + value);
+		return found;
 	}
 
 	/// <summary>The screen: the active objects under PATH (all roots when none) with their texts, values and images.</summary>

@@ -14,7 +14,7 @@ public static class Program
 			return 2;
 		}
 		GameHost.Start (args.Length > 0 ? args [0] : "LoadingScene");
-		Console.WriteLine ("Commands: tap PATH | set PATH VALUE | drag PATH X Y | key NAME | run SECONDS | show [PATH] | quit");
+		Console.WriteLine ("Commands: tap PATH | set PATH VALUE | drag PATH X Y | key NAME | axis NAME VALUE | field PATH TYPE.FIELD VALUE | run SECONDS | show [PATH] | quit");
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			if (line.Trim () == "quit")

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // Editor tools (jobs E1-E3): each helper is added to an object, its boxes ticked as a level designer
-// does, and frames run.
+// does (through the host's `field` command, the inspector, where a scene object is enough), and frames run.
 public class EditorToolsTests : IDisposable
 {
 	readonly string dir = Path.Combine (Path.GetTempPath (), "flightgame-editor-" + Guid.NewGuid ().ToString ("N"));
@@ -38,10 +38,8 @@ public class EditorToolsTests : IDisposable
 	public void AdjustForwardTurnsBothToFaceEachOtherAndRemovesItself ()
 	{
 		GameObject a = At ("A", new Vector3 (1, 2, 3)), b = At ("B", new Vector3 (4, 2, 7));
-		AdjustForward tool = a.AddComponent<AdjustForward> ();
-		tool.other = b.transform;
-		tool.Execute = true;
-		Engine.Step ();
+		HostTest.Do ("field A AdjustForward.other B");
+		HostTest.Do ("field A AdjustForward.Execute true");
 		Near (new Vector3 (0.6f, 0, 0.8f), a.transform.forward);
 		Near (new Vector3 (-0.6f, 0, -0.8f), b.transform.forward);
 		Assert.Null (a.GetComponent<AdjustForward> ());
@@ -176,25 +174,26 @@ public class EditorToolsTests : IDisposable
 			File.WriteAllLines (Path.Combine (Application.persistentDataPath, "OSM-3.xml_" + bands[b] + ".dat"), Enumerable.Range (b * 70, 70)
 				.Select (n => new BuildingPersist (15, n, 2 * n, 10 + n, 20, 10).ToString ())
 				.Concat (b == 4 ? new[] { new BuildingPersist (0, 1, 1, 600, 50, 10).ToString (), new BuildingPersist (0, 1, 1, 10, 50, 500).ToString () } : new string[0]));
-		MeshCreator tool = new GameObject ("MeshCreator").AddComponent<MeshCreator> ();
+		// The city lies below zero; its cubes stand on the ground (height 0) as PivotColision builds them.
+		MeshCreator tool = At ("CITY", new Vector3 (0, -100, 0)).AddComponent<MeshCreator> ();
 		Material concrete = new Material (Shader.Find ("Standard")) { name = "Concrete" };
 		tool.listOfMaterials = new[] { concrete };
 
-		tool.createByArea = true;
+		HostTest.Do ("field CITY MeshCreator.createByArea true");
 		Engine.Run (1.2f);
 		ArrayList merged = new FileSerializableManager ("3.bytes").loadFile ();
 		Assert.Equal (300, merged.Count);
 		Assert.Equal ((349f, 50f), (((BuildingPersist)merged[0]).x, ((BuildingPersist)merged[299]).x));
 		Assert.False (File.Exists (Path.Combine (Application.persistentDataPath, "0.bytes")));
 
-		tool.createDatFiles = true;
+		HostTest.Do ("field CITY MeshCreator.createDatFiles true");
 		Engine.Run (1.2f);
 		FileSerializableManager tile = new FileSerializableManager ("OSM/3.bytes");
 		Assert.True (tile.loadFileFromResourses ());
 		Assert.Equal (300, tile.listOfData.Count);
 		Assert.Equal (349f, ((BuildingPersist)tile.listOfData[0]).x);
 
-		tool.createMeshs = true;
+		HostTest.Do ("field CITY MeshCreator.createMeshs true");
 		Engine.Run (1.2f);
 		Transform holder = tool.transform.Find ("3").GetChild (0);
 		Assert.Equal ("OSM/3", holder.name);

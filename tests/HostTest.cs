@@ -41,7 +41,7 @@ public abstract class HostTest : IDisposable
 	}
 
 	/// <summary>A typed command; it must be carried out (no "not on screen" or error answer).</summary>
-	protected static void Do (string command)
+	public static void Do (string command)
 	{
 		Assert.Equal ("", GameHost.Exec (command));
 	}

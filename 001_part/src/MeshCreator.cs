@@ -167,14 +167,14 @@ public class MeshCreator : MonoBehaviour {
 				GameObject parentTo = new GameObject("OSM/"+i);
 				parentTo.layer = LayerMask.NameToLayer("Buildings");
 				parentTo.isStatic = true;
+				parentTo.transform.parent = transform.Find(string.Empty + i);
+				parentTo.transform.localPosition = Vector3.zero;
+				Vector3 tile = parentTo.transform.position;
 
 				for (int k = 0; k < buildingsList.Count; k++) {
 					BuildingPersist building = (BuildingPersist)buildingsList[k];
-					CreateMesh.CreateCube(" "+i+" a:"+building.scaleY, new Vector3(building.x, building.scaleY/2, building.z), new Vector3(building.scaleX, building.scaleY, building.scaleZ), parentTo.transform, -building.angle, LayerMask.NameToLayer("Buildings"));
+					CreateMesh.CreateCube(" "+i+" a:"+building.scaleY, new Vector3(tile.x+building.x, building.scaleY/2, tile.z+building.z), new Vector3(building.scaleX, building.scaleY, building.scaleZ), parentTo.transform, -building.angle, LayerMask.NameToLayer("Buildings"));
 				}
-
-				parentTo.transform.parent = transform.Find(string.Empty + i);
-				parentTo.transform.localPosition = Vector3.zero;
 			}
 		}
 

@@ -107,6 +107,13 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components)
+				if (type.IsInstanceOfType(c)) return c;
+			return null;
+		}
+
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			List<T> found = new List<T>();
