@@ -455,6 +455,26 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
+	public void Rules_OnTheGroundBesideTheRunwayTheWheelsStayGroundedSoTheAircraftStopsAndKeepsItsGearDown ()
+	{
+		Fly ("baron_g58");
+		Do ("set " + C + "Throttle/Slider 0.4");
+		Do ("set " + C + "Rudder/Slider 1");
+		Do ("run 9.5");
+		Do ("set " + C + "Rudder/Slider 0");
+		Do ("run 2");
+		Do ("set " + C + "Throttle/Slider 0");
+		Do ("run 8");
+		Transform runway = Find ("OMDB/Runway_OMDB_30L").transform;
+		Assert.True (Mathf.Abs (runway.InverseTransformPoint (A.transform.position).z) > 40, "still on the runway");
+		Assert.True (A.wheelsManager.isGrounded ());
+		Assert.True (A.myBody.velocity.magnitude < 1, "still rolling");
+		Do ("tap " + C + "Gear");
+		Assert.Equal (GearManager.GEAR_DOWN, A.gearManager.GEAR_STATE);
+		NoErrors ();
+	}
+
+	[Fact]
 	public void Rules_FlapsStepWithinTheirSettingsAndTravelTenDegreesASecond ()
 	{
 		Fly ("airbus_320");

@@ -121,7 +121,7 @@ public class WorldTests : HostTest
 		a380.transform.rotation = Quaternion.Euler (0, 300, 80);
 		a380.transform.position += Vector3.up * 3;
 		a380.myBody.velocity = a380.transform.forward * 40;
-		Do ("run 6");
+		Do ("run 6.5");
 		Assert.True (a380.destroyAircraft.isAirplaneDead);
 		Assert.Equal ("MISSION FAILED AIRCRAFT DESTROYED", Label (Hud + "MissionStatus/Title") + " " + Label (Hud + "MissionStatus/Subtitle"));
 		TGFlame flame = a380.GetComponentInChildren<TGFlame> ();

@@ -123,10 +123,11 @@ public class AirplaneController : MonoBehaviour {
 				if (alpha > stallAngle) pitchStep += 15 * dt;
 				t.Rotate(pitchStep, inputRudder * yawRate * authority * dt, -inputAileron * rollRate * authority * dt);
 
-				// A bank turns the heading as fast as the tilted lift turns the path: g tan(bank) / speed.
+				// A bank turns the heading as fast as the tilted lift turns the path: g tan(bank) / speed,
+				// fading out with the lift at low speed.
 				float bank = Mathf.Clamp(-roll, -60, 60) * Mathf.Deg2Rad;
 				float turn = gravity * Mathf.Tan(bank) / Mathf.Max(u, takeOffSpeed * 0.5f) * Mathf.Rad2Deg;
-				t.RotateAround(t.position, Vector3.up, Mathf.Clamp(turn, -30, 30) * dt);
+				t.RotateAround(t.position, Vector3.up, Mathf.Clamp(turn, -30, 30) * authority * dt);
 			}
 		}
 

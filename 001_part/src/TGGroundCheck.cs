@@ -15,14 +15,16 @@ public class TGGroundCheck : MonoBehaviour
         gameObject.layer = layerId;
 	}
 
+	// The colliders the wheel touches: it stays grounded while it touches any.
+	int touching;
+
 	private void OnTriggerEnter(Collider other)
 	{
-		// No counting: leaving any collider ungrounds the wheel even while it still touches
-		// another.
+		touching++;
 		wheel.isGrounded = true;
 	}
 	private void OnTriggerExit(Collider other)
 	{
-		wheel.isGrounded = false;
+		wheel.isGrounded = --touching > 0;
 	}
 }
