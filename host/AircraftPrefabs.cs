@@ -111,7 +111,7 @@ public static class AircraftPrefabs
 		info.haveSpoiler = jet;
 		info.aircraftSize = L;
 		info.aircraftSizeWings = span;
-		info.liveryAirlines = kind == Kind.Jato && !bundle.EndsWith ("f") ? new[] { "Emirates", "Etihad", "flydubai" } : new string[0];
+		info.liveryAirlines = kind == Kind.Jato && !bundle.EndsWith ("f") ? new[] { "Airline1", "Airline2", "Airline3" } : new string[0];
 
 		aircraft.gearManager = root.AddComponent<GearManager> ();
 		aircraft.flapManager = root.AddComponent<FlapManager> ();

@@ -66,7 +66,6 @@ public static class GameScenes
 		return new Material (Shader.Find ("Standard")) { name = name };
 	}
 
-	/// <summary>The ground and "AIRPORTS": per ICAO its runway and, 100 m in from each end, its thresholds.</summary>
 	/// <summary>What the flight scenes hold besides the world: the event system, the shadow and the sky.</summary>
 	public static void BuildSkyAndShadow ()
 	{
@@ -79,6 +78,7 @@ public static class GameScenes
 		sky.AddComponent<TOD_Quality> ();
 	}
 
+	/// <summary>The ground and "AIRPORTS": per ICAO its runway and, 100 m in from each end, its thresholds.</summary>
 	public static Transform BuildWorld ()
 	{
 		BoxCollider ground = Build.Add<BoxCollider> (null, "Ground");

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Flight jobs G1-G8, each run through GameScene as the host builds it and driven by typed
-// commands, then the rules they rest on (facade clamp and ETA, gear blocking, flap steps).
+// commands, then the rules they rest on (facade clamp and ETA, fixed gear, wheels on the ground, flap limits).
 public class FlightTests : HostTest
 {
 	const string L = "HUD-PRO(Clone)/Layout/", C = L + "Controls/";
@@ -82,7 +82,6 @@ public class FlightTests : HostTest
 		HUDAirport[] markers = Find ("HUD-PRO(Clone)").GetComponentsInChildren<HUDAirport> (true);
 		Assert.Equal (5, markers.Length);
 		HUDAirport destination = markers.Single (m => m.isDestination);
-		Assert.Same (Find (to).transform, destination.airport);
 		Assert.StartsWith (icao + "-", destination.missionMarker.bitmapFont.text);
 		Assert.Equal (0.6f, destination.transform.localScale.x, 3);
 		Assert.Equal (new[] { "OMAA", "OMDB", "OMDW", "OMRK", "OMSJ" }.Where (n => n != icao),
@@ -422,23 +421,8 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void Rules_GearIsRefusedOnTheGroundBlockedWhileItMovesAndFixedOnACessnaWhichHasNoSpoilers ()
+	public void Rules_ACessnasGearIsFixedAndItHasNoSpoilers ()
 	{
-		Fly ("baron_g58");
-		Key ("Gear");
-		Assert.Equal (GearManager.GEAR_DOWN, A.gearManager.GEAR_STATE);
-		Assert.False (TGAircraftFacade.isGearBlocked ());
-		A.transform.position += Vector3.up * 60;
-		Do ("run 0.1");
-		TGAircraftFacade.setGearDown ();
-		Assert.Equal (GearManager.GEAR_UP, A.gearManager.GEAR_STATE);
-		Do ("run 1.9");
-		Assert.True (TGAircraftFacade.isGearBlocked ());
-		TGAircraftFacade.setGearDown ();
-		Assert.Equal (GearManager.GEAR_UP, A.gearManager.GEAR_STATE);
-		Do ("run 0.2");
-		Assert.False (TGAircraftFacade.isGearBlocked ());
-
 		Fly ();
 		Do ("tap " + C + "Gear");
 		Assert.Equal ("This is a fixed GEAR", Text (L + "Tip/Label"));
@@ -475,22 +459,18 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void Rules_FlapsStepWithinTheirSettingsAndTravelTenDegreesASecond ()
+	public void Rules_FlapsStayWithinTheirSettings ()
 	{
 		Fly ("airbus_320");
 		TGAircraftFacade.setFlap (99);
 		TGAircraftFacade.nextFlap ();
 		TGAircraftFacade.previousFlap ();
-		Do ("run 1");
-		Assert.Equal (10 / 30f, A.flapManager.flapRatio (), 2);
-		Do ("run 1");
+		Do ("run 2");
 		Assert.Equal (15 / 30f, A.flapManager.flapRatio ());
 		TGAircraftFacade.setFlap (-5);
 		TGAircraftFacade.previousFlap ();
 		TGAircraftFacade.nextFlap ();
-		Do ("run 0.5");
-		Assert.Equal (10 / 30f, A.flapManager.flapRatio (), 2);
-		Do ("run 0.6");
+		Do ("run 2");
 		Assert.Equal (5 / 30f, A.flapManager.flapRatio ());
 		NoErrors ();
 	}

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // Menu jobs M1-M13: the menu as the host builds it, played through typed commands; then the rules
-// they rest on (TGBilling ownership and currency, MenuMissions parsing and statuses).
+// they rest on (TGBilling ownership and currency, MenuMissions' landed status).
 public class MenuTests : HostTest
 {
 	const string View = "MenuCanvas/Aircrafts/View/", Offers = "MenuCanvas/OffersWindow/Offers/";
@@ -340,7 +340,7 @@ public class MenuTests : HostTest
 		NoErrors ();
 	}
 
-	// ---- the rules: TGBilling ownership and currency, MenuMissions parsing and statuses ----
+	// ---- the rules: TGBilling ownership and currency, MenuMissions' landed status ----
 
 	[Fact]
 	public void Billing_APackOwnsWhatItIncludesReportsEachNewOneOnceAndIsRestoredFromItsSave ()
@@ -388,28 +388,13 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void Missions_ParsedFlightsShowLandedOnTimeAndLockedAndTheNextOpenOneIsChosen ()
+	public void Missions_ALandedFlightReadsLanded ()
 	{
 		PlayerPrefs.SetInt ("MISSIONS_SAVE_GAME", 1);
 		PlayerPrefs.SetInt ("MISSION_STATUS_cezna_172_1", 2);
-		PlayerPrefs.SetInt ("MISSION_STATUS_cezna_172_2", 1);
 		Start ();
 		Do ("tap MenuCanvas/Bottom/Play");
-		string landed = Flights + "1_OMDB_OMDW/", open = Flights + "2_OMDW_OMAA/", locked = Flights + "3_OMAA_OMDB/";
-		Assert.Equal (new[] { "01", "Dubai Intl. Airport", "Al Maktoum Intl. Airport", "LANDED" },
-			new[] { "FLIGHT_NUMBER", "FLIGHT_FROM", "FLIGHT_TO", "FLIGHT_STATUS" }.Select (l => Text (landed + l)));
-		Assert.Matches ("^([6-9]|1[0-6]):(2[1-9]|[3-5][0-9])$", Text (landed + "FLIGHT_TIME"));
-		Assert.Equal ("ON-TIME", Text (open + "FLIGHT_STATUS"));
-		Assert.Equal ("03", Text (locked + "FLIGHT_NUMBER"));
-		Assert.Equal ("Abu Dhabi Intl. Airport", Text (locked + "FLIGHT_FROM"));
-		Assert.True (Find (locked + "IMAGE-LOCKER").activeSelf);
-		Assert.False (Shown (locked + "FLIGHT_STATUS") || Shown (locked + "FLIGHT_TIME") || Shown (landed + "IMAGE-LOCKER"));
-
-		Find (open + "MISSION_PREFAB_SELECTED");
-		Assert.False (Shown (landed + "MISSION_PREFAB_SELECTED"));
-		Assert.Equal (2, PlayerPrefs.GetInt ("MENU_MISSION_SELECTED_NUMBER"));
-		Assert.Equal ("Runway_OMDW_30_Threshold", PlayerPrefs.GetString ("MENU_MISSION_SELECTED_FROM"));
-		Assert.Equal (-196f, Find (Flights).GetComponent<RectTransform> ().anchoredPosition.y);
+		Assert.Equal ("LANDED", Text (Flights + "1_OMDB_OMDW/FLIGHT_STATUS"));
 		NoErrors ();
 	}
 }

@@ -7,33 +7,37 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class ServicesTests
+public class ServicesTests : IDisposable
 {
+	readonly string dataPath = Path.Combine (Path.GetTempPath (), "flightgame-tests-" + Guid.NewGuid ().ToString ("N"));
+
 	public ServicesTests ()
 	{
-		Application.persistentDataPath = Path.Combine (Path.GetTempPath (), "flightgame-tests-" + Guid.NewGuid ().ToString ("N"));
+		Application.persistentDataPath = dataPath;
 		Engine.Reset ();
 		Debug.logged.Clear ();
 	}
 
-	[Fact]
-	public void PlayerPrefsStorageWritesThroughToPlayerPrefs ()
+	public void Dispose ()
 	{
-		var storage = new UnityPlayerPrefsStorage ();
-		storage.SetInt ("coins", 7);
-		storage.SetString ("pilot", "Ana");
-		Assert.Equal (7, PlayerPrefs.GetInt ("coins"));
-		Assert.Equal ("Ana", storage.GetString ("pilot", ""));
+		Engine.Reset ();
+		try { Directory.Delete (dataPath, true); } catch (IOException) { }
 	}
 
 	[Fact]
-	public void T7_UnijectServicesLogLoadResourcesAndHearEachSceneLoad ()
+	public void T7_UnijectServicesLogStoreLoadResourcesAndHearEachSceneLoad ()
 	{
 		var logger = new UnityLogger { prefix = "Unibill" };
 		logger.Log ("ready {0}", new object[] { 3 });
 		logger.LogError ("no {0}", "item");
 		logger.LogWarning ("low {0}", 2);
 		Assert.Equal (new[] { "[Log] Unibill: ready 3", "[Error] Unibill: no item", "[Warning] low 2" }, Debug.logged);
+
+		var storage = new UnityPlayerPrefsStorage ();
+		storage.SetInt ("coins", 7);
+		storage.SetString ("pilot", "Ana");
+		Assert.Equal (7, PlayerPrefs.GetInt ("coins"));
+		Assert.Equal ("Ana", storage.GetString ("pilot", ""));
 
 		string missions = new UnityResourceLoader ().openTextFile ("missions").ReadToEnd ();
 		Assert.Equal (File.ReadAllText (Path.Combine (Engine.ResourcesPath, "missions.txt")), missions);

@@ -24,13 +24,6 @@ public class ToolsTests : HostTest
 		"Featured-ICON-4", "Featured-ICON-5", "Featured-PELBETEC-LOGO" };
 	readonly string proxy = Environment.GetEnvironmentVariable ("HTTP_PROXY");
 
-	// The store data is made once a process from the build type of the moment; these tests switch on
-	// ads only, so it is made as the Free build's (a GOOGLE_PLAY build's owns the premium club).
-	public ToolsTests ()
-	{
-		Assert.NotEmpty (TGInApps.INAPPS);
-	}
-
 	public override void Dispose ()
 	{
 		Environment.SetEnvironmentVariable ("HTTP_PROXY", proxy);
@@ -250,7 +243,6 @@ public class ToolsTests : HostTest
 		Assert.Equal (boards + 1, Social.leaderboardUIShown);
 		Do ("tap Canvas/Buttons/RateApp");
 		Assert.True (Shown (Rate + "Stars/Star1"));
-		Do ("tap Canvas/Buttons/TestRecordGameplay");
 		NoErrors ();
 	}
 

@@ -250,7 +250,7 @@ public class WorldTests : HostTest
 		Assert.False (HUDWeatherChange.isToUpdateSky || Object.FindObjectOfType<TOD_Time> ().ProgressTime);
 		Assert.Equal (5000f, ShadowManager.maxAltitudeForRaycast);
 		HUDAirport[] shown = Object.FindObjectsOfType<HUDAirport> ();
-		Assert.Equal ("OMSJ OMRK OMDW OMAA", string.Join (" ", shown.Select (m => m.airport.name)));
+		Assert.Equal ("OMSJ OMRK OMDW OMAA", string.Join (" ", shown.Select (m => (m.isDestination ? m.missionMarker.bitmapFont : m.label).text.Substring (0, 4))));
 		Assert.True (shown [1].isDestination);
 		Camera game = Object.FindObjectOfType<TGGameCamera> ().gameCamera;
 		Camera[] cameras = game.GetComponentsInChildren<Camera> ();

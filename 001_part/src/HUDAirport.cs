@@ -13,12 +13,9 @@ public class HUDAirport : MonoBehaviour {
 
 	public HUDMissionMarker missionMarker;
 
-	[HideInInspector] public Transform airport;
 	[HideInInspector] public bool isDestination;
 
 	public void setName (string airportName, Transform airportTransform) {
-
-		airport = airportTransform;
 
 		UIBitmapFont font = isDestination && missionMarker.bitmapFont != null ? missionMarker.bitmapFont : label;
 

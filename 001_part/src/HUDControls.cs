@@ -11,7 +11,6 @@ public class HUDControls : MonoBehaviour {
 
 	void Awake () {
 
-		TGAircraftFacade.hudControls = this;
 		missionStatus.gameObject.SetActive (false);
 	}
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The player's aircraft. It holds its parts (found under it when not wired), binds the facade on
+/// The player's aircraft. It holds its parts, binds the facade on
 /// Start and each frame works out IAS (km/h; the HUD shows IAS*0.53 as kts), the altitude above the
 /// corrected ground and the eased throttle, and publishes them to the facade.
 /// </summary>
@@ -38,42 +38,11 @@ public class TGAircraft : MonoBehaviour {
 	void Awake () {
 		aircraft = this;
 		aircraftTransform = transform;
-
-		if (myBody == null) myBody = GetComponent<Rigidbody>();
-		if (centerOfMass == null) centerOfMass = transform.Find("CenterOfMass");
-
-		aircraftInfo = part(aircraftInfo);
-		aircraftCreator = part(aircraftCreator);
-		airplaneController = part(airplaneController);
-		gearManager = part(gearManager);
-		flapManager = part(flapManager);
-		reverseManager = part(reverseManager);
-		wheelsManager = part(wheelsManager);
-		cameraManager = part(cameraManager);
-		engineManager = part(engineManager);
-		autoPilot = part(autoPilot);
-		destroyAircraft = part(destroyAircraft);
-		mainWheels = part(mainWheels);
-	}
-
-	T part<T>(T wired) where T : Component {
-		return wired != null ? wired : GetComponentInChildren<T>();
 	}
 
 	void Start () {
-		if (centerOfMass != null) {
-			myBody.centerOfMass = centerOfMass.localPosition;
-		}
-
-		TGAircraftFacade facade = FindObjectOfType<TGAircraftFacade>();
-		if (facade == null) {
-			facade = gameObject.AddComponent<TGAircraftFacade>();
-		}
-		// The facade hands the mission's end to the HUD.
-		if (facade.myHudControl == null) {
-			facade.myHudControl = FindObjectOfType<HUDControls>();
-		}
-		facade.initFacade();
+		myBody.centerOfMass = centerOfMass.localPosition;
+		FindObjectOfType<TGAircraftFacade>().initFacade();
 	}
 
 	/// <summary>

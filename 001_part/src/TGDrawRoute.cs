@@ -14,14 +14,7 @@ public class TGDrawRoute : MonoBehaviour {
 
 	public void Initialize () {
 
-		if (line == null) {
-			line = GetComponent<LineRenderer> ();
-		}
-
-		if (line == null) {
-			line = gameObject.AddComponent<LineRenderer> ();
-		}
-
+		line = GetComponent<LineRenderer> ();
 		line.positionCount = 0;
 	}
 
@@ -29,12 +22,6 @@ public class TGDrawRoute : MonoBehaviour {
 	/// Straight route from one airport to the other, arched upward when arc is true.
 	/// </summary>
 	public void UpdateRoute (Transform from, Transform to, bool arc) {
-
-		Initialize ();
-
-		if (from == null || to == null) {
-			return;
-		}
 
 		line.positionCount = segments + 1;
 		addLeg (from.position, to.position, arc ? arcHeight : 0, 0);
@@ -44,17 +31,6 @@ public class TGDrawRoute : MonoBehaviour {
 	/// Route from one airport to the other through the aircraft's marker.
 	/// </summary>
 	public void UpdateRoute (Transform from, Transform to, Transform airplane) {
-
-		Initialize ();
-
-		if (from == null || to == null) {
-			return;
-		}
-
-		if (airplane == null) {
-			UpdateRoute (from, to, false);
-			return;
-		}
 
 		line.positionCount = segments * 2 + 1;
 		addLeg (from.position, airplane.position, 0, 0);

@@ -19,7 +19,7 @@ public class TGVolumeLight : MonoBehaviour {
 
 		Vector3 beam = transform.forward;
 		Vector3 toCamera = cameraTransform.position - transform.position;
-				// The camera's direction square to the beam becomes the volume's up.
+		// The camera's direction square to the beam becomes the volume's up.
 		Vector3 side = toCamera - beam * Vector3.Dot(toCamera, beam);
 
 		if (side.sqrMagnitude > 0.0001f) {

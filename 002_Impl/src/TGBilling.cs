@@ -69,7 +69,7 @@ public class TGBilling : MonoBehaviour
 			return;
 		}
 
-		Store().StartUnibillPurchase(TGBuildConfig.FULL_BUNDLE_ID + "." + bundle);
+		unibill.StartUnibillPurchase(TGBuildConfig.FULL_BUNDLE_ID + "." + bundle);
 	}
 
 	/// <summary>
@@ -148,20 +148,7 @@ public class TGBilling : MonoBehaviour
 
 	public void RestorePurchases()
 	{
-		Store().RestorePurchases();
-	}
-
-	private TGUnibill Store()
-	{
-		if (unibill == null)
-		{
-			unibill = GetComponent<TGUnibill>();
-		}
-		if (unibill == null)
-		{
-			unibill = FindObjectOfType<TGUnibill>();
-		}
-		return unibill;
+		unibill.RestorePurchases();
 	}
 
 	/// <summary>
