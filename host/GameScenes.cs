@@ -14,9 +14,9 @@ public static class GameScenes
 		("OMDW", new Vector3 (-20000, 0, -40000), "Runway_OMDW_30", "Runway_OMDW_30_Threshold", "Runway_OMDW_12_Threshold", 300, 4500),
 		("OMAA", new Vector3 (-71000, 0, -91000), "Runway_OMAA_31R", "Runway_OMAA_31R_Threshold", "Runway_OMAA_13L_Threshold", 310, 4100) };
 
-	// MeshCreator's 400 building tiles (4211.8 x 2779.88 each) laid so that tile 191 is centred on
-	// OMDB, under the ground so that only BuildingsManager's sphere reaches them.
-	static readonly Vector3 cityOrigin = new Vector3 (-10 * 4211.8f, -100, -10 * 2779.88f);
+	// MeshCreator's 400 building tiles (4211.8 x 2779.88 each) laid so that tile 191 (column 9, row
+	// 11) is centred on OMDB, under the ground so that only BuildingsManager's sphere reaches them.
+	static readonly Vector3 cityOrigin = new Vector3 (-9 * 4211.8f, -100, -11 * 2779.88f);
 
 	// Terrain tiles WBInstantiate can fill from Resources (a tile object named as the prefab).
 	public static readonly string[] terrainTiles = System.Array.ConvertAll (world, a => "TERRAIN_" + a.icao);

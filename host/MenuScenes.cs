@@ -87,12 +87,10 @@ public static class MenuScenes
 		return root;
 	}
 
-	// Instantiated among the company tabs, so it keeps a child 0 (never selected) like them.
 	static GameObject RestorePrefab ()
 	{
 		GameObject root = Engine.NewPrefab ("RestorePurchases");
 		Build.Rect (root, null);
-		Inactive (Build.Image (root, "Selected", "TabSelected").gameObject);
 		Build.Button (root, null, root.AddComponent<RestorePurchases> (), "OnRestorePurchasesPress");
 		Font (root, "Label", "Restore Purchases");
 		return root;

@@ -200,7 +200,7 @@ public class EditorToolsTests : IDisposable
 		Assert.Equal (300, holder.childCount);
 		Transform cube = holder.GetChild (0);
 		Assert.Equal (" 3 a:20", cube.name);
-		Near (new Vector3 (4211.8f + 349, 10, 2 * 2779.88f + 698), cube.position);
+		Near (new Vector3 (349, 10, 3 * 2779.88f + 698), cube.position);
 		Assert.Equal ((359f, 10f), (cube.localScale.x, cube.localScale.z));
 		Assert.InRange (cube.localScale.y, 19.5f, 21.5f);
 		Assert.Equal (345f, cube.eulerAngles.y, 2);

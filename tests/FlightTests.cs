@@ -340,6 +340,11 @@ public class FlightTests : HostTest
 			Assert.InRange (A.IAS, 105, 115);
 			Assert.Equal (0, TGAircraftFacade.getElevatorInput (), 2);
 		}
+		// A turn to the right from a left bank rolls the aircraft toward the right.
+		TGAircraftFacade.setAutoHeading (350);
+		A.transform.eulerAngles = new Vector3 (A.transform.eulerAngles.x, A.transform.eulerAngles.y, 30);
+		Do ("run 1");
+		Assert.InRange (A.transform.eulerAngles.z, 20, 29);
 		NoErrors ();
 	}
 

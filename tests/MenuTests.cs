@@ -47,6 +47,7 @@ public class MenuTests : HostTest
 		string[] boeing = TGInApps.INAPPS.Where (i => i.customData.isAircraft && i.includeOn [1] == "packboeing").Select (i => i.bundle).ToArray ();
 		Assert.Equal (boeing.OrderBy (b => b), view.Cast<Transform> ().Where (t => t.gameObject.activeSelf).Select (t => t.name).OrderBy (b => b));
 		Assert.Equal (new[] { 4 }, Enumerable.Range (0, 8).Where (i => companies.GetChild (i).GetChild (0).gameObject.activeSelf));
+		Assert.True (Shown ("MenuCanvas/Header/Companies/RestorePurchases(Clone)/Label"));
 		Assert.Equal (850f, ((RectTransform) view).sizeDelta.y);
 		Do ("run 3.1");
 		Assert.Equal (458.3f, Find ("MenuCanvas/Aircrafts").GetComponent<RectTransform> ().anchoredPosition.y, 2);

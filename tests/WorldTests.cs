@@ -52,7 +52,8 @@ public class WorldTests : HostTest
 		Assert.Null (GameHost.Find (Panel));
 		Assert.Equal (1f, Time.timeScale);
 		Assert.Equal ((22f, 2f, 180f), (TGAircraftFacade.windSpeed, TGAircraftFacade.turbulence, TGAircraftFacade.windDirection));
-		Do ("run 0.5");
+		// From midnight (12 AM) the sky steps toward 2 PM and stops within an hour of it.
+		Do ("run 5.5");
 		TOD_WeatherManager w = sky.GetComponent<TOD_WeatherManager> ();
 		Assert.Equal ((TOD_WeatherManager.CloudType.Overcast, TOD_WeatherManager.AtmosphereType.Storm, 8), (w.Clouds, w.Atmosphere, sky.Cycle.Month));
 		Assert.InRange (sky.Cycle.Hour, 13f, 13.1f);
@@ -125,9 +126,9 @@ public class WorldTests : HostTest
 		Assert.True (a380.destroyAircraft.isAirplaneDead);
 		Assert.Equal ("MISSION FAILED AIRCRAFT DESTROYED", Label (Hud + "MissionStatus/Title") + " " + Label (Hud + "MissionStatus/Subtitle"));
 		TGFlame flame = a380.GetComponentInChildren<TGFlame> ();
-		// On one engine but the last (moving with the aircraft since).
+		// On one of the engines (moving with the aircraft since).
 		int engine = System.Array.FindIndex (a380.aircraftCreator.lstTurbinesVetor, e => Vector3.Distance (e.transform.position, flame.transform.position) < 0.01f);
-		Assert.InRange (engine, 0, 2);
+		Assert.InRange (engine, 0, 3);
 		Assert.Equal ((10 * 73 / 74f, 30 * 73 / 74f), (flame.flameParticle.main.startSize.constant, flame.flameParticle.main.startSpeed.constant));
 		TGExplosion boom = Object.FindObjectOfType<TGExplosion> ();
 		Assert.Equal ((25 * 73 / 74f, 5f), (boom.fireSmoke.main.startSize.constant, boom.ring.main.startSize.constant));

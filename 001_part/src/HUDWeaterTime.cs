@@ -208,8 +208,9 @@ public class HUDWeaterTime : MonoBehaviour {
 
 	public void onResume() {
 
-		// amPm 1 is AM and adds nothing; any other value adds 12, e.g. 3:30 PM gives 15.5.
-		weatherChange.hourHasToBe = hour + (amPm == 1 ? 0 : 12) + (minute / 60f);
+		// Hour 12 counts as 0; amPm 1 is AM and adds nothing, any other value adds 12, e.g. 3:30 PM
+		// gives 15.5 and 12 AM gives 0.
+		weatherChange.hourHasToBe = hour % 12 + (amPm == 1 ? 0 : 12) + (minute / 60f);
 		// Month is stored 0-based and passed on 1-based.
 		weatherChange.monthHasToBe = (month + 1) > 12 ? 1 : (month + 1);
 		weatherChange.yearHasToBe = year;

@@ -49,7 +49,7 @@ public class HUDWeatherChange : MonoBehaviour {
         var year = PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather + "YEAR");
         weather = 999;
         var ap = PlayerPrefs.GetInt(HUDWeaterTime.prefixWeather + "AMPM");
-        hourHasToBe = hour + (ap == 1 ? 0 : 12);
+        hourHasToBe = hour % 12 + (ap == 1 ? 0 : 12);
         monthHasToBe = month + 1 > 12 ? 1 : month + 1;
         dayHasToBe = day;
         yearHasToBe = year;

@@ -177,9 +177,10 @@ public class MenuHudManager : MonoBehaviour
 			orbitCam = FindObjectOfType<MenuCameraOrbit> ();
 		}
 		aircraft = null;
-		// Cancels a creation still pending from an earlier selection so two aircraft are never
-		// spawned.
+		// Cancels a creation still pending from an earlier selection (and its mirror) so two
+		// aircraft are never spawned.
 		StopAllCoroutines ();
+		CancelInvoke ("CreateMirror");
 		StartCoroutine (CreateAirplaneOnMenu (bundle));
 	}
 
@@ -385,6 +386,9 @@ public class MenuHudManager : MonoBehaviour
 	{
 		hud3Person.SetActive (is3PersonActive);
 		pilotMale.SetActive (is3PersonActive);
+		// Until the aircraft is spawned there is nothing to place; its spawn calls this again.
+		if (aircraft == null)
+			return;
 		// Disabled while the camera is re-parented and placed, so it does not update with half-set
 		// values.
 		orbitCam.enabled = false;

@@ -195,7 +195,7 @@ public class MenuScroll : MonoBehaviour
 		airplanesView.sizeDelta = new Vector2(airplanesView.sizeDelta.x, 
 		                                      type == ButtonType.boeing ? 850f: 716.5f);
 		
-		for (int i = 0; i < items.childCount; i++) {
+		for (int i = 0; i < (int)ButtonType.Count; i++) {
 			items.GetChild(i).GetChild(0).gameObject.SetActive(i == (int)type);
 		}
 

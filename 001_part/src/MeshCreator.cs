@@ -53,9 +53,8 @@ public class MeshCreator : MonoBehaviour {
 			
 			totalZ += 2779.88f;
 			
-			// Because i starts at 0, the first column wraps right after tile 0, so it holds one
-			// tile and the later columns hold 20 (tiles 1 to 20, 21 to 40, and so on).
-			if(i % 20 == 0){
+			// Each column holds 20 tiles: tile i stands in column i / 20, row i % 20.
+			if(i % 20 == 19){
 				totalX += 4211.8f;
 				totalZ = 0;
 			}

@@ -74,6 +74,7 @@ public class PivotColision : MonoBehaviour {
 			foreach(GameObject go in lstOBjs){
 				Destroy(go);
 			}
+			lstOBjs.Clear();
 			System.GC.Collect();
 		}
 		
@@ -94,6 +95,7 @@ public class PivotColision : MonoBehaviour {
 		foreach(GameObject go in lstOBjs){
 			Destroy(go);
 		}
+		lstOBjs.Clear();
 		System.GC.Collect();
 	}
 	
@@ -102,7 +104,6 @@ public class PivotColision : MonoBehaviour {
 	/// </summary>
 	IEnumerator DestroyBuildings(){
 		int i = 0;
-		// lstOBjs is never cleared here, so a later entry will Destroy these entries again.
 		while(i < lstOBjs.Count){
 			
 			for(int j = 0; j < AmountToDestroy; j++){
@@ -116,6 +117,7 @@ public class PivotColision : MonoBehaviour {
 			i += AmountToDestroy;
 			yield return null;
 		}
+		lstOBjs.Clear();
 		
 		System.GC.Collect();
 	}

@@ -376,10 +376,8 @@ public class TGAircraftFacade : MonoBehaviour {
 			// altimeter
 			altimeterAltitude = aircraftTransform.position.y;
 				
-			// calculate the IAS (the sqrMagnitude property is a 
-			// faster way to get the speed in streight line without
-			// using a Sqrt operation)
-			IAS = aircraftRigidBody.velocity.sqrMagnitude;
+			// calculate the IAS (the speed in streight line)
+			IAS = aircraftRigidBody.velocity.magnitude;
 		}
 	}
 	

@@ -79,7 +79,7 @@ public class TGAutoPilot : MonoBehaviour
 			TGAircraftFacade.setAileronInput(ruddStrength);
 			// Roll steps 0.1 degree per frame toward the target and holds once within 0.2, so it
 			// does not jitter.
-			desloc.z = (Mathf.Abs(desloc.z - angDiffFinal) < 2*roolDifference)?desloc.z:(desloc.z < -angDiffFinal)?desloc.z + roolDifference:desloc.z - roolDifference;
+			desloc.z = (Mathf.Abs(desloc.z + angDiffFinal) < 2*roolDifference)?desloc.z:(desloc.z < -angDiffFinal)?desloc.z + roolDifference:desloc.z - roolDifference;
 			velAngle = roolDifference;
 		}
 		else

@@ -28,7 +28,7 @@ public class TGCenterOfMass : MonoBehaviour
         if(TGAircraft.aircraft.IAS < TGAircraft.aircraft.maxIAS*1.2f)
         {
             float perc = TGAircraft.aircraft.IAS / TGAircraft.aircraft.maxIAS;
-            perc = TGStaticsAndTools.clamp(perc, 0, TGAircraft.aircraft.maxIAS);
+            perc = TGStaticsAndTools.clamp(perc, 0, 1);
             float difZ = slowSpeedCenter.z - fastSpeedCenter.z;
 
             desloc.x = fastSpeedCenter.x;

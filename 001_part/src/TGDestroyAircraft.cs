@@ -100,9 +100,8 @@ public class TGDestroyAircraft : MonoBehaviour {
 
 			//add fogo
 			flame = TGStaticsAndTools.InstantiateAtZero(flamePrefab, transform);
-			// Random.Range with ints excludes the upper bound, so the last turbine is never
-			// picked.
-			flame.transform.position = TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[UnityEngine.Random.Range(0, TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length-1)].transform.position;
+			// Random.Range with ints excludes the upper bound, so any turbine may be picked.
+			flame.transform.position = TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor[UnityEngine.Random.Range(0, TGAircraft.aircraft.aircraftCreator.lstTurbinesVetor.Length)].transform.position;
 			flame.transform.localEulerAngles = new Vector3(0, -180, 0);
 
 			TGAircraftFacade.setMissionFailed();

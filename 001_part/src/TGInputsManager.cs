@@ -101,11 +101,11 @@ public class TGInputsManager : MonoBehaviour
 		}
 
 		float setThrottleHere = Input.GetAxis(inputThrottleJoystick);
-		// This maps axis -1..1 to throttle 1..0, so 0.5 gives 0.25. An exact 0 counts as no
-		// joystick input and leaves the throttle alone.
-		setThrottleHere = setThrottleHere == 0? 0 : (-setThrottleHere + 1)/2;
+		// This maps axis -1..1 to throttle 1..0, so 0.5 gives 0.25. An exact 0 axis counts as no
+		// joystick input (-1 here) and leaves the throttle alone.
+		setThrottleHere = setThrottleHere == 0? -1 : (-setThrottleHere + 1)/2;
 
-		if (setThrottleHere != 0)
+		if (setThrottleHere >= 0)
 		{
 			TGAircraftFacade.throttle = setThrottleHere;
 		}

@@ -24,6 +24,12 @@ public class Txt_Editor : MonoBehaviour
 
 				int length = readText.Length;
 				int indexPosition = readText.IndexOf("Name:");
+				// A file without the name marker is left as it is.
+				if (indexPosition < 0)
+				{
+					strReader.Close();
+					continue;
+				}
 				string toOperate = readText.Substring(indexPosition, length - indexPosition );
 				int indexScape = toOperate.IndexOf('\n');
 
