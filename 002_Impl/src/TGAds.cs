@@ -357,7 +357,7 @@ public class TGAds : MonoBehaviour {
 			bannerImageButton.enabled = false;
 		}
 
-		if(url != null )
+		if(url != null && url.Length > 0)
 		{
 			Application.OpenURL(url);
 		}

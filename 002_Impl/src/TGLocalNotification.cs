@@ -28,6 +28,7 @@ public class TGLocalNotification : MonoBehaviour
 		AndroidJavaClass up = new AndroidJavaClass (fullClassName);
 		if (up != null) {
 			up.CallStatic ("SetNotification", id, unityClass, seconds*1000, Application.productName, message, message, vibrate ? 1 : 0, lights ? 1 : 0, sound ? 1 : 0, smallIcon, "notify_icon_small", color.r * 65536 + color.g * 256 + color.b);
+			up.Dispose();
 		}
 	}
 
@@ -36,6 +37,7 @@ public class TGLocalNotification : MonoBehaviour
 		AndroidJavaClass up= new AndroidJavaClass (fullClassName);
 		if (up != null) {
 			up.CallStatic ("CancelNotification", id);
+			up.Dispose();
 		}
 	}
 }

@@ -30,6 +30,11 @@ public class TGToolsTest : MonoBehaviour
 		InvokeRepeating("UpdateUsername", 2 , 1.0f);
 	}
 	
+	void OnDestroy()
+	{
+		TGMenuItemButton.onMenuItemSelected -= MenuItemSelected;
+	}
+	
 	void OnDisable()
 	{
 		if (TGTools.Ads != null && TGTools.Billing != null)
