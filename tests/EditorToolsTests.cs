@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Editor tools (jobs E1-E3): each helper is added to an object, its boxes ticked as a level designer
+// Editor tools: each helper is added to an object, its boxes ticked as a level designer
 // does (through the host's `field` command, the inspector, where a scene object is enough), and frames run.
 public class EditorToolsTests : IDisposable
 {

@@ -4,8 +4,9 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Flight jobs G1-G8, each run through GameScene as the host builds it and driven by typed
-// commands, then the rules they rest on (facade clamp and ETA, fixed gear, wheels on the ground, flap limits).
+// The flight (play, controls, gear, keys, lights, cameras, autopilot, pause), each run through
+// GameScene as the host builds it and driven by typed commands, then the rules they rest on
+// (facade clamp and ETA, fixed gear, wheels on the ground, flap limits).
 public class FlightTests : HostTest
 {
 	const string L = "HUD-PRO(Clone)/Layout/", C = L + "Controls/";
@@ -63,7 +64,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G1_PlayFromTheMenuPutsTheAircraftOnTheDepartureThresholdWithMarkersTrafficAndRunwayLights ()
+	public void PlayFromTheMenuPutsTheAircraftOnTheDepartureThresholdWithMarkersTrafficAndRunwayLights ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Bottom/Play");
@@ -123,7 +124,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G2_ThrottleElevatorRudderAndTrimTakeTheAircraftFromStandstillToAClimbingTurn ()
+	public void ThrottleElevatorRudderAndTrimTakeTheAircraftFromStandstillToAClimbingTurn ()
 	{
 		Fly ();
 		Assert.Equal ("0 kts", Text (L + "Infos/airspeed"));
@@ -171,7 +172,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G3_GearIsRefusedOnTheGroundGoesUpAndDownInFlightAndFlashesRedWhileBlocked ()
+	public void GearIsRefusedOnTheGroundGoesUpAndDownInFlightAndFlashesRedWhileBlocked ()
 	{
 		Fly ("baron_g58");
 		TGNovaWheel[] wheels = A.GetComponentsInChildren<TGNovaWheel> ();
@@ -217,7 +218,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G4_KeysWorkFlapsSpoilerThrottleRateWindowsAndPilotAndTheThrottleSliderReverses ()
+	public void KeysWorkFlapsSpoilerThrottleRateWindowsAndPilotAndTheThrottleSliderReverses ()
 	{
 		Fly ("airbus_320");
 		Do ("set " + C + "Throttle/Slider -0.2");
@@ -273,7 +274,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G5_LightSwitchesTurnTheirGroupOffAndOnWhileStrobesBlinkAndFlaresFaceTheCamera ()
+	public void LightSwitchesTurnTheirGroupOffAndOnWhileStrobesBlinkAndFlaresFaceTheCamera ()
 	{
 		Fly ();
 		Assert.Null (GameHost.Find (L + "LightsPanel"));
@@ -303,7 +304,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G6_CameraKeyStepsThroughTheViewsInOrderAndCockpitAndWingViewsLowerTheEnginePitch ()
+	public void CameraKeyStepsThroughTheViewsInOrderAndCockpitAndWingViewsLowerTheEnginePitch ()
 	{
 		Fly ();
 		Transform camera = UnityEngine.Object.FindObjectOfType<TGGameCamera> ().transform;
@@ -323,7 +324,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G7_AutopilotTakesTheAircraftInFlightToTheSetSpeedHeadingAndAltitudeAndHoldsThem ()
+	public void AutopilotTakesTheAircraftInFlightToTheSetSpeedHeadingAndAltitudeAndHoldsThem ()
 	{
 		Fly ();
 		TakeOff ();
@@ -349,7 +350,7 @@ public class FlightTests : HostTest
 	}
 
 	[Fact]
-	public void G8_PauseMenuPausesSetsTheRateCalibratesShowsControlsResumesAndQuitsToTheMenu ()
+	public void PauseMenuPausesSetsTheRateCalibratesShowsControlsResumesAndQuitsToTheMenu ()
 	{
 		Fly ();
 		Do ("set " + C + "Throttle/Slider 1");

@@ -27,12 +27,13 @@ public abstract class HostTest : IDisposable
 		Relaunch ();
 	}
 
-	/// <summary>What a new launch of the app clears: the scene LoadingScene was sent to, a finger left on the air.</summary>
+	/// <summary>What a new launch of the app clears: the scene LoadingScene was sent to, a finger left on the air, the throttle.</summary>
 	static void Relaunch ()
 	{
 		TGLoadingScene.nextSceneName = "MenuScene";
 		TGLoadingScene.showFeaturedGame = false;
 		MenuClickOnUI.clickOnAir = false;
+		TGAircraftFacade.throttle = 0;
 	}
 
 	protected static void Start (string scene = "LoadingScene", float seconds = 2f)

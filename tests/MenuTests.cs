@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Menu jobs M1-M13: the menu as the host builds it, played through typed commands; then the rules
+// The menu as the host builds it, played through typed commands; then the rules
 // they rest on (TGBilling ownership and currency, MenuMissions' landed status).
 public class MenuTests : HostTest
 {
@@ -33,7 +33,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M1_CatalogueHasATabPerCompanyAndShowsOnlyThatCompany ()
+	public void CatalogueHasATabPerCompanyAndShowsOnlyThatCompany ()
 	{
 		Start ();
 		Transform companies = Find ("MenuCanvas/Header/Companies").transform, view = Find ("MenuCanvas/Aircrafts/View").transform;
@@ -55,7 +55,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M2_SelectingAnAircraftSpawnsItDescribesItAndIsRemembered ()
+	public void SelectingAnAircraftSpawnsItDescribesItAndIsRemembered ()
 	{
 		Start ();
 		Assert.Equal ("Play", Text ("MenuCanvas/Bottom/Play/Price"));
@@ -79,7 +79,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M3_HangarCameraOrbitsWithinLimitsAndStopsForAPinch ()
+	public void HangarCameraOrbitsWithinLimitsAndStopsForAPinch ()
 	{
 		Start ();
 		Transform cam = Find ("HangarCamera").transform, target = Find ("Hangar/cezna_172/CenterOfMass").transform;
@@ -108,7 +108,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M4_ThirdPersonPlacesThePilotByTheWingspanAndPlayClosesIt ()
+	public void ThirdPersonPlacesThePilotByTheWingspanAndPlayClosesIt ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Bottom/ThirdPerson");
@@ -132,7 +132,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M5_MissionsListTheAircraftsFlightsAndALockedOneAsksToBuy ()
+	public void MissionsListTheAircraftsFlightsAndALockedOneAsksToBuy ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Bottom/Play");
@@ -162,7 +162,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M6_PlayShowsTheGlobeThenLoadsTheGameThroughLoading ()
+	public void PlayShowsTheGlobeThenLoadsTheGameThroughLoading ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Bottom/Play");
@@ -181,7 +181,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M7_BuyingIsDeclinedUnpaidAndACompletedPurchaseOwnsKeepsAndUpdates ()
+	public void BuyingIsDeclinedUnpaidAndACompletedPurchaseOwnsKeepsAndUpdates ()
 	{
 		Start ();
 		Do ("tap " + View + "a380_700");
@@ -209,7 +209,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M8_SurpriseBoxSpendsOneBoxForARandomUnownedAircraft ()
+	public void SurpriseBoxSpendsOneBoxForARandomUnownedAircraft ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Header/OffersButton");
@@ -238,7 +238,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M9_RestorePurchasesBringsBackWhatWasPaidOnANewDevice ()
+	public void RestorePurchasesBringsBackWhatWasPaidOnANewDevice ()
 	{
 		Start ();
 		Pay ("a380_700");
@@ -253,7 +253,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M10_StorePricesReachTheRemoveAdsPriceButtonsAndPackDiscounts ()
+	public void StorePricesReachTheRemoveAdsPriceButtonsAndPackDiscounts ()
 	{
 		TGBuildConfig.BUILD_TYPE = TGBuildType.GOOGLE_PLAY;
 		Start ();
@@ -271,7 +271,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M11_OffersExpandOnTheFirstTapBuyOnTheSecondAndCollapse ()
+	public void OffersExpandOnTheFirstTapBuyOnTheSecondAndCollapse ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Header/OffersButton");
@@ -290,7 +290,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M12_AFriendCodeUnlocksItsAircraftOnceAndAUsedOneShowsTheError ()
+	public void AFriendCodeUnlocksItsAircraftOnceAndAUsedOneShowsTheError ()
 	{
 		Start ();
 		Do ("tap " + View + "boing_757_300");
@@ -318,7 +318,7 @@ public class MenuTests : HostTest
 	}
 
 	[Fact]
-	public void M13_TheA380CornerOffersTheA380WhileItIsUnowned ()
+	public void TheA380CornerOffersTheA380WhileItIsUnowned ()
 	{
 		Start ();
 		Do ("tap MenuCanvas/Bottom/ThirdPerson");

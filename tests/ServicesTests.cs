@@ -25,7 +25,7 @@ public class ServicesTests : IDisposable
 	}
 
 	[Fact]
-	public void T7_UnijectServicesLogStoreLoadResourcesAndHearEachSceneLoad ()
+	public void UnijectServicesLogStoreLoadResourcesAndHearEachSceneLoad ()
 	{
 		var logger = new UnityLogger { prefix = "Unibill" };
 		logger.Log ("ready {0}", new object[] { 3 });

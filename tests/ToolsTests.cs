@@ -14,7 +14,7 @@ using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs T1-T6: the TGTools prefab and its services (ads, more games, rate app, notification), and the
+// The TGTools prefab and its services (ads, more games, rate app, notification), and the
 // tools test scene, driven through the host.
 public class ToolsTests : HostTest
 {
@@ -56,7 +56,7 @@ public class ToolsTests : HostTest
 	}
 
 	[Fact]
-	public void T1_ToolsInstanceSurvivesSceneLoadsAndLoadsThroughLoadingScene ()
+	public void ToolsInstanceSurvivesSceneLoadsAndLoadsThroughLoadingScene ()
 	{
 		TGBuildConfig.BUILD_TYPE = TGBuildType.GOOGLE_PLAY;
 		Start ("TGToolsTestScene", 0.2f);
@@ -88,7 +88,7 @@ public class ToolsTests : HostTest
 	}
 
 	[Fact]
-	public void T2_AdsShowBannerAndInterstitialsAndGiveThe30MinuteNoAdsReward ()
+	public void AdsShowBannerAndInterstitialsAndGiveThe30MinuteNoAdsReward ()
 	{
 		TGBuildConfig.BUILD_TYPE = TGBuildType.GOOGLE_PLAY;
 		PlayerPrefs.SetString ("TGMOREGAMES_CONFIG", "http://www.moregames.example/banner\nhttp://www.moregames.example/2");
@@ -127,7 +127,7 @@ public class ToolsTests : HostTest
 	}
 
 	[Fact]
-	public void T3_MoreGamesDownloadsFromTheContentServerAndShowsThemInItsCanvas ()
+	public void MoreGamesDownloadsFromTheContentServerAndShowsThemInItsCanvas ()
 	{
 		TGBuildConfig.BUILD_TYPE = TGBuildType.GOOGLE_PLAY;
 		string moregames = Path.Combine (Engine.ResourcesPath, "..", "stubs", "moregames"), served = Path.Combine (moregames, "android_googleplay");
@@ -187,7 +187,7 @@ public class ToolsTests : HostTest
 	}
 
 	[Fact]
-	public void T4_RateAppAsksEveryOtherStartAndSendsLowStarsToTheEmailReview ()
+	public void RateAppAsksEveryOtherStartAndSendsLowStarsToTheEmailReview ()
 	{
 		Start ("LoadingScene", 0.2f);
 		Assert.False (Shown ("TGTools/RateApp/RateCanvas"));
@@ -203,7 +203,7 @@ public class ToolsTests : HostTest
 	}
 
 	[Fact]
-	public void T5_WeeklyNotificationIsRescheduledOnStartInItsThirdState ()
+	public void WeeklyNotificationIsRescheduledOnStartInItsThirdState ()
 	{
 		Start ("LoadingScene", 0.2f);
 		Assert.Empty (AndroidJavaClass.calls);
@@ -218,7 +218,7 @@ public class ToolsTests : HostTest
 	}
 
 	[Fact]
-	public void T6_ToolsTestSceneButtonsReachTheirServices ()
+	public void ToolsTestSceneButtonsReachTheirServices ()
 	{
 		TGBuildConfig.BUILD_TYPE = TGBuildType.GOOGLE_PLAY;
 		Social.testSignedInUser = new UserProfile ("Ana", null);

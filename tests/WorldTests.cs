@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Weather, GPS, mission end, city, terrain, effects and the screenshot scene (jobs G9-G15), each
+// Weather, GPS, mission end, city, terrain, effects and the screenshot scene, each
 // started through the host as a player starts it; then the rules they rest on.
 public class WorldTests : HostTest
 {
@@ -34,7 +34,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G9_WeatherAndTime ()
+	public void WeatherAndTime ()
 	{
 		Game ();
 		TOD_Sky sky = TOD_Sky.Instance;
@@ -68,7 +68,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G10_GpsMap ()
+	public void GpsMap ()
 	{
 		Game ();
 		Vector3 at = TGAircraft.aircraftTransform.position;
@@ -99,7 +99,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G11_MissionEnd ()
+	public void MissionEnd ()
 	{
 		PlayerPrefs.SetInt ("MENU_MISSION_SELECTED_NUMBER", 3);
 		Game ("a380_800", 1, 3.2f);
@@ -138,7 +138,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G12_CityBuildings ()
+	public void CityBuildings ()
 	{
 		Game ("a380_800", 3, 1);
 		Do ("run 1.2");
@@ -173,7 +173,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G13_TerrainTiles ()
+	public void TerrainTiles ()
 	{
 		Game ();
 		WBInstantiate terrain = Find ("TERRAIN").GetComponent<WBInstantiate> ();
@@ -198,7 +198,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G14_EffectsAndSounds ()
+	public void EffectsAndSounds ()
 	{
 		Game ("cezna_172");
 		Do ("tap " + Hud + "Controls/Gear");
@@ -245,7 +245,7 @@ public class WorldTests : HostTest
 	}
 
 	[Fact]
-	public void G15_ScreenshotScene ()
+	public void ScreenshotScene ()
 	{
 		Start ("ScreenShotScene", 0.5f);
 		Assert.False (HUDWeatherChange.isToUpdateSky || Object.FindObjectOfType<TOD_Time> ().ProgressTime);
