@@ -35,8 +35,8 @@ public class BuildingsManager : MonoBehaviour {
 				CancelInvoke ();
 
 				buildingColisor = new GameObject("Building Colisor");
-				SphereCollider box = buildingColisor.AddComponent<SphereCollider>();
-				box.radius = radiusColisor;
+				SphereCollider sphere = buildingColisor.AddComponent<SphereCollider>();
+				sphere.radius = radiusColisor;
 				buildingColisor.layer = gameObject.layer;
 
 				InvokeRepeating ("updateColisorPosition", 1f, 1f);

@@ -13,7 +13,7 @@ public class	HUDTip : MonoBehaviour
 
 	private	void	Start()
 	{
-		this.label.color = new Color(this.label.color.r, this.label.color.g, this.label.color.b, (float) 0);
+		this.label.color = new Color(this.label.color.r, this.label.color.g, this.label.color.b, 0f);
 		tip = this;
 		// A large count starts the tip past its fade-out so nothing shows before the first
 		// message.
@@ -38,25 +38,25 @@ public class	HUDTip : MonoBehaviour
 	private void	Update()
 	{
 		this.ctd++;
-		int	time1 = 12;
-		int	time2 = 50;
-		int	time3 = 100;
+		int	fadeInFrames = 12;
+		int	fadeOutFrames = 50;
+		int	fadeOutStart = 100;
 
-		if (this.ctd < time1)
+		if (this.ctd < fadeInFrames)
 		{
-			float	fade = ((float) this.ctd) / ((float) time1);
+			float	fade = ((float) this.ctd) / fadeInFrames;
 			// The last two frames of each fade jump straight to full or zero alpha.
-			fade = ((this.ctd <= (time1 - 2)) ? fade : ((float) 1));
+			fade = ((this.ctd <= (fadeInFrames - 2)) ? fade : 1f);
 			this.label.color = new Color(this.label.color.r, this.label.color.g, this.label.color.b, fade);
 		}
 
-		int	num4 = time3 + time2;
+		int	fadeOutEnd = fadeOutStart + fadeOutFrames;
 
-		if (this.ctd > time3 && this.ctd <= num4)
+		if (this.ctd > fadeOutStart && this.ctd <= fadeOutEnd)
 		{
-			float	fade2 = ((float) (num4 - this.ctd)) / ((float) time2);
-			fade2 = ((this.ctd <= (num4 - 2)) ? fade2 : ((float) 0));
-			this.label.color = new Color(this.label.color.r, this.label.color.g, this.label.color.b, fade2);
+			float	fadeOut = ((float) (fadeOutEnd - this.ctd)) / fadeOutFrames;
+			fadeOut = ((this.ctd <= (fadeOutEnd - 2)) ? fadeOut : 0f);
+			this.label.color = new Color(this.label.color.r, this.label.color.g, this.label.color.b, fadeOut);
 		}
 	}
 }

@@ -267,10 +267,10 @@ public class MenuHudManager : MonoBehaviour
 		Destroy (aircraft.transform.Find ("COLLIDERS").gameObject);
 		Destroy (aircraft.GetComponent<Rigidbody> ());
 		Time.fixedDeltaTime = oldFixedDelta;
-		TGAircraftCreator temp = aircraft.GetComponent<TGAircraftCreator> ();
+		TGAircraftCreator aircraftCreator = aircraft.GetComponent<TGAircraftCreator> ();
 
 		// A second copy of the model under the aircraft, used by TGMirror.
-		GameObject mirror = GameObject.Instantiate (temp.model.gameObject, aircraft.transform.position, Quaternion.identity, aircraft.transform) as GameObject;
+		GameObject mirror = GameObject.Instantiate (aircraftCreator.model.gameObject, aircraft.transform.position, Quaternion.identity, aircraft.transform) as GameObject;
 		mirror.name = "Model(mirror)";
 		TGMirror mi = mirror.GetComponent<TGMirror> ();
 		mi.activateMirrors ();

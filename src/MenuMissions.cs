@@ -190,13 +190,13 @@ public class MenuMissions : MonoBehaviour
 	{
 		Canvas.ForceUpdateCanvases ();
 		
-		int c = int.Parse (target.name.Split ('_') [0]);
+		int flightNumber = int.Parse (target.name.Split ('_') [0]);
         
         RectTransform content = target.transform.parent.GetComponent<RectTransform>();
         
         // Rows are 104 units apart; the name prefix is the flight number, e.g. flight 4 scrolls to
         // 3*104-300 = 12.
-        content.anchoredPosition = new Vector2(content.anchoredPosition.x,((c - 1) * 104) - 300);
+        content.anchoredPosition = new Vector2(content.anchoredPosition.x,((flightNumber - 1) * 104) - 300);
 
 		Canvas.ForceUpdateCanvases ();
 	}

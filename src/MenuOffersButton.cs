@@ -18,9 +18,9 @@ public class MenuOffersButton : MonoBehaviour {
 	public void CheckSurpriseStatus()
 	{
 		bool status = true;
-		foreach (TGInAppPurchase obj in TGInApps.INAPPS)
+		foreach (TGInAppPurchase inapp in TGInApps.INAPPS)
 		{
-			if(obj.customData.isAircraft == true && obj.purchased == false)
+			if(inapp.customData.isAircraft == true && inapp.purchased == false)
 			{
 				status = false;
 				break;

@@ -123,14 +123,14 @@ public class MenuScroll : MonoBehaviour
 			if(avioes[i].customData.isAircraft){
 				TGInAppPurchase inApp = avioes[i];//Make a copy of local area
 				string imageName = inApp.bundle;
-				GameObject obj = TGStaticsAndTools.InstantiateAtZero(itemPrefab, airplanesView.transform);
-				RectTransform rect = obj.GetComponent<RectTransform>();
+				GameObject itemButton = TGStaticsAndTools.InstantiateAtZero(itemPrefab, airplanesView.transform);
+				RectTransform rect = itemButton.GetComponent<RectTransform>();
 				
 				rect.localScale = new Vector3(1f, 1f, 1f);
 				
-				obj.name = imageName;
+				itemButton.name = imageName;
 				
-				TGMenuItemButton tgMenuItem = obj.GetComponent<TGMenuItemButton>();
+				TGMenuItemButton tgMenuItem = itemButton.GetComponent<TGMenuItemButton>();
 				tgMenuItem.menuBuyButton = menuBuyButton;
 				
 				tgMenuItem.GetComponent<Image>().sprite = null;
@@ -144,8 +144,8 @@ public class MenuScroll : MonoBehaviour
 				}
 				
 				tgMenuItem.OnSurpriseBoxBought = ChangeSurpriseBoxImage;
-				obj.GetComponent<Button>().onClick.AddListener(() => {
-					SnapTo(obj.GetComponent<RectTransform>()); });
+				itemButton.GetComponent<Button>().onClick.AddListener(() => {
+					SnapTo(itemButton.GetComponent<RectTransform>()); });
 				
 				// On first run the first purchased aircraft is selected, and the flag is saved as
 				// 999 so this happens only once.
@@ -156,7 +156,7 @@ public class MenuScroll : MonoBehaviour
 					PlayerPrefs.SetInt("IS_GAME_VIRGIN", isVirgin);
 				}
 
-				_gridContent.Add(new ButtonGrid(obj, CheckButtonType(avioes[i])));
+				_gridContent.Add(new ButtonGrid(itemButton, CheckButtonType(avioes[i])));
 			}
 		}
 		
@@ -178,9 +178,9 @@ public class MenuScroll : MonoBehaviour
 	{//bundle = pack + planeCompany
 		// Expects something like "packboeing" → boeing. Enum.Parse is case-sensitive and throws on
 		// an unknown name.
-		string o = item.includeOn[1].Replace("pack", string.Empty);
+		string company = item.includeOn[1].Replace("pack", string.Empty);
 
-		return (ButtonType)System.Enum.Parse(typeof(ButtonType), o);
+		return (ButtonType)System.Enum.Parse(typeof(ButtonType), company);
 	}
 
 	public void SetGridContent(ButtonType type)

@@ -97,19 +97,19 @@ public class TGEnginesManager : MonoBehaviour {
             {
                 contadorMotoresLigados = 0;
 
-                int max = engines.Length;
-                int min = 0;
+                int engineCount = engines.Length;
+                int enginesOn = 0;
 
                 for (int i = 0; i < engines.Length; i++)
                 {
                     if(engines[i].isOn)
                     {
-                        min ++;
+                        enginesOn ++;
                     }
                 }
 
                 // An empty engines array gives 0/0, which is NaN.
-                engineOnMultiplierHasToBe = ((float)min/(float)max);
+                engineOnMultiplierHasToBe = ((float)enginesOn/(float)engineCount);
             }
 
 

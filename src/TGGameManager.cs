@@ -225,7 +225,7 @@ public class TGGameManager : MonoBehaviour
 			{
 				if (airplaneFlying.lstAirplanes[i].isActive)
 				{
-					RectTransform airportRectTransform = lstAirplaneOnHud[i];
+					RectTransform airplaneRectTransform = lstAirplaneOnHud[i];
 
 					Vector3 posScreen = gameCamera.WorldToScreenPoint(airplaneFlying.lstAirplanesTransforms[i].position);
 
@@ -234,16 +234,16 @@ public class TGGameManager : MonoBehaviour
 
 					if (state)
 					{				
-						airportRectTransform.localScale = scaleAirplaneHud;
+						airplaneRectTransform.localScale = scaleAirplaneHud;
 						posScreen.x = posScreen.x/Screen.width;
 						posScreen.y = posScreen.y/Screen.height;
 						posScreen.x = posScreen.x*canvasScalerResolution.x - canvasScalerResolution.x/2;
 						posScreen.y  = posScreen.y*canvasScalerResolution.y - canvasScalerResolution.y/2;
-						airportRectTransform.anchoredPosition = posScreen;
+						airplaneRectTransform.anchoredPosition = posScreen;
 					}
 					else
 					{
-						airportRectTransform.localScale = Vector3.zero;
+						airplaneRectTransform.localScale = Vector3.zero;
 					}
 				}	
 			}

@@ -67,7 +67,7 @@ public class TGRateApp : MonoBehaviour
 		}
 	}
 	
-	private void InAppPurchased(string obj)
+	private void InAppPurchased(string bundle)
 	{
 		// Any purchase re-arms the prompt for the next Start, even after the player has rated.
 		PlayerPrefs.SetInt("TGRATEAPP_STATE", ((int)RateAppState.SHOULD_ASK_RATE));
