@@ -163,14 +163,14 @@ public class HUDWeaterTime : MonoBehaviour {
 
 	public void onChangeVisibility() {
 		valueVisibility = (int) (sliderVisibility.value * 50000f);
-		textValueVisibility.text = (int) valueVisibility +" m";
+		textValueVisibility.text = valueVisibility +" m";
 		barVisibility.fillAmount = sliderVisibility.value;
 	}
 
 
 	public void onChangeWindSpeed() {
 		valueWindSpeed = (int) (sliderWindSpeed.value * 45f);
-		textValueWindSpeed.text = (int)valueWindSpeed + " kts";
+		textValueWindSpeed.text = valueWindSpeed + " kts";
 		barWindSpeed.fillAmount = sliderWindSpeed.value;
 	}
 
@@ -193,7 +193,7 @@ public class HUDWeaterTime : MonoBehaviour {
 
 	public void onChangeTemperature() {
 		valueTemperature = (int) (sliderTemperature.value * 70);
-		textValueTemperature.text =(int)valueTemperature +" C";
+		textValueTemperature.text =valueTemperature +" C";
 		barTemperature.fillAmount = sliderTemperature.value;
 	}
 

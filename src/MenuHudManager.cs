@@ -270,7 +270,7 @@ public class MenuHudManager : MonoBehaviour
 		TGAircraftCreator aircraftCreator = aircraft.GetComponent<TGAircraftCreator> ();
 
 		// A second copy of the model under the aircraft, used by TGMirror.
-		GameObject mirror = GameObject.Instantiate (aircraftCreator.model.gameObject, aircraft.transform.position, Quaternion.identity, aircraft.transform) as GameObject;
+		GameObject mirror = GameObject.Instantiate (aircraftCreator.model.gameObject, aircraft.transform.position, Quaternion.identity, aircraft.transform);
 		mirror.name = "Model(mirror)";
 		TGMirror mi = mirror.GetComponent<TGMirror> ();
 		mi.activateMirrors ();

@@ -204,7 +204,7 @@ public class MenuMissions : MonoBehaviour
 	public void AddDepartureButton (Departures departure)
 	{
        
-		GameObject button = GameObject.Instantiate (missionPrefab, scrollContent) as GameObject;
+		GameObject button = GameObject.Instantiate (missionPrefab, scrollContent);
 		button.transform.localScale = Vector3.one;
 		button.name = departure.ROUTE;
 		Button buttonMission = button.GetComponent <Button> ();

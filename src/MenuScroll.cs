@@ -98,7 +98,7 @@ public class MenuScroll : MonoBehaviour
 		// Company tabs are instantiated before any other child so that GetChild(i) is tab i.
 		for(int i = 0; i < (int)ButtonType.Count; i++)
 		{
-			GameObject newButton = Instantiate(companyItemPrefab,transform) as GameObject;
+			GameObject newButton = Instantiate(companyItemPrefab,transform);
 			newButton.transform.localScale = Vector3.one;
 			newButton.GetComponent<Button>().image.sprite = companyButtonImages[i];
 

@@ -327,11 +327,9 @@ public class TGAircraftFacade : MonoBehaviour {
     public void initFacade(){
 		simulateAircraft = false;
 
-        Rigidbody rigidbody = TGAircraft.aircraft.myBody;
-			
 		aircraftTransform = TGAircraft.aircraftTransform;
 			
-		aircraftRigidBody = rigidbody;
+		aircraftRigidBody = TGAircraft.aircraft.myBody;
 
         isCockpitCamera = false;
         

@@ -68,11 +68,11 @@ public class TGDestroyAircraft : MonoBehaviour {
 
 			for (int i = 0; i < qtde; i++) 
 			{
-				GameObject sparkle = (GameObject)GameObject.Instantiate(sparclePrefab);
+				GameObject sparkle = GameObject.Instantiate(sparclePrefab);
 				sparkeTransform[i] = sparkle.transform;
 				sparcles[i] = sparkle.GetComponent<TGSparkle>();
 				TGStatics.SetEmissionSpeed(sparcles[i].sparklePoint, sparcles[i].sparklePoint.main.startSpeed.constant * spark_const2);
-				TGStatics.SetMaxParticles(sparcles[i].sparklePoint, (int)((float)sparcles[i].sparklePoint.main.maxParticles * spark_const2));
+				TGStatics.SetMaxParticles(sparcles[i].sparklePoint, (int)(sparcles[i].sparklePoint.main.maxParticles * spark_const2));
 
 				TGStatics.SetEmissionSpeed(sparcles[i].sparkleTail, sparcles[i].sparkleTail.main.startSpeed.constant * spark_const2);
 				TGStatics.SetEmissionSize(sparcles[i].sparkleTail, sparcles[i].sparkleTail.main.startSize.constant * spark_const2);

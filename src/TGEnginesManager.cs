@@ -109,7 +109,7 @@ public class TGEnginesManager : MonoBehaviour {
                 }
 
                 // An empty engines array gives 0/0, which is NaN.
-                engineOnMultiplierHasToBe = ((float)enginesOn/(float)engineCount);
+                engineOnMultiplierHasToBe = ((float)enginesOn/engineCount);
             }
 
 

@@ -17,7 +17,7 @@ public class TGStaticsAndTools {
 	/// parent is.
 	/// </summary>
 	public static GameObject InstantiateAtZero(GameObject prefab, Transform parent) {
-		GameObject instance = (GameObject) Object.Instantiate(prefab);
+		GameObject instance = Object.Instantiate(prefab);
 
 		instance.transform.SetParent(parent, false);
 		instance.transform.localPosition = Vector3.zero;

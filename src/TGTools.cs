@@ -66,7 +66,7 @@ public class TGTools : MonoBehaviour
 				TGTools existingTGTools = FindObjectOfType<TGTools>();
 				if (existingTGTools == null) 
 				{
-					GameObject go = Instantiate(Resources.Load<GameObject>("TGTools")) as GameObject;
+					GameObject go = Instantiate(Resources.Load<GameObject>("TGTools"));
 					_Instance = go.GetComponent<TGTools>();
 				}
 				else
