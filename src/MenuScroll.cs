@@ -126,7 +126,7 @@ public class MenuScroll : MonoBehaviour
 				GameObject itemButton = TGStaticsAndTools.InstantiateAtZero(itemPrefab, airplanesView.transform);
 				RectTransform rect = itemButton.GetComponent<RectTransform>();
 				
-				rect.localScale = new Vector3(1f, 1f, 1f);
+				rect.localScale = Vector3.one;
 				
 				itemButton.name = imageName;
 				

@@ -120,7 +120,7 @@ public class TGAds : MonoBehaviour {
 		if (!backFillBanner
 			&& !networkBanner)
 		{
-			_rect.offsetMax = new Vector2 (0, 0);
+			_rect.offsetMax = Vector2.zero;
 			UpdateBannerCanvas ();
 			return succeeded;
 		}

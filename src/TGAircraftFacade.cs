@@ -335,22 +335,22 @@ public class TGAircraftFacade : MonoBehaviour {
         
         aircraftType = (AircraftPadrao) TGAircraft.aircraft.aircraftInfo.aircraftType;
 
-		// Type 0 (Cessna) and WW2 get no reverse power and the lower autopilot limits; all other
+		// Cessna and WW2 get no reverse power and the lower autopilot limits; all other
 		// types get -0.2 reverse and the higher limits.
-		MAX_POWER_REVERSE = ((int)aircraftType == 0 || aircraftType == AircraftPadrao.WW2) ? 0 : -0.2f;
+		MAX_POWER_REVERSE = (aircraftType == AircraftPadrao.Cessna || aircraftType == AircraftPadrao.WW2) ? 0 : -0.2f;
 		
 		autoPilotMinMaxAltitude = new int[2];
 		autoPilotMinMaxSpeed = new int[2];
 		autoPilotMinMaxVerticalSpeed = new int[2];
 		
 		autoPilotMinMaxAltitude[0] = 0;
-		autoPilotMinMaxAltitude[1] = ((int)aircraftType == 0 || aircraftType == AircraftPadrao.WW2) ? 1400 : 3000;
+		autoPilotMinMaxAltitude[1] = (aircraftType == AircraftPadrao.Cessna || aircraftType == AircraftPadrao.WW2) ? 1400 : 3000;
 		
 		autoPilotMinMaxSpeed[0] = 0;
-		autoPilotMinMaxSpeed[1] = ((int)aircraftType == 0 || aircraftType == AircraftPadrao.WW2) ? 350 : 800;
+		autoPilotMinMaxSpeed[1] = (aircraftType == AircraftPadrao.Cessna || aircraftType == AircraftPadrao.WW2) ? 350 : 800;
 		
-		autoPilotMinMaxVerticalSpeed[0] = ((int)aircraftType == 0 || aircraftType == AircraftPadrao.WW2) ? -800 : -2800;
-		autoPilotMinMaxVerticalSpeed[1] = ((int)aircraftType == 0 || aircraftType == AircraftPadrao.WW2) ? 800 : 2800;
+		autoPilotMinMaxVerticalSpeed[0] = (aircraftType == AircraftPadrao.Cessna || aircraftType == AircraftPadrao.WW2) ? -800 : -2800;
+		autoPilotMinMaxVerticalSpeed[1] = (aircraftType == AircraftPadrao.Cessna || aircraftType == AircraftPadrao.WW2) ? 800 : 2800;
 		
 		flaps = new int[TGAircraft.aircraft.flapManager.flaps.Length];
 		

@@ -105,7 +105,7 @@ public class TGDestroyAircraft : MonoBehaviour {
 			flame.transform.localEulerAngles = new Vector3(0, -180, 0);
 
 			TGAircraftFacade.setMissionFailed();
-			TGAircraft.aircraft.cameraManager.setMainCameraToCameraIndex(5);
+			TGAircraft.aircraft.cameraManager.setMainCameraToCameraIndex((int) TGAircraftFacade.Cameras.cinematics);
 
 
 			InvokeRepeating("createExplosions", 0.1f, 2);
