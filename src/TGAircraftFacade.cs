@@ -292,8 +292,9 @@ public class TGAircraftFacade : MonoBehaviour {
 	void Start () {
 		
 		hudControls = myHudControl;
-		// Each flight starts undecided: a completion of an earlier flight must not hide this one's failure.
+		// Each flight starts undecided and at idle: an earlier flight's completion and throttle must not carry over.
 		missionCompleted = false;
+		throttle = 0;
 		
 		if (simulateAircraft) {
 			GameObject go = new GameObject("Aircraft");

@@ -394,6 +394,16 @@ public class FlightTests : HostTest
 		Do ("run 3");
 		Find ("MenuCanvas");
 		Assert.True (flown == null, "the flight's aircraft is gone");
+
+		// The next flight of the same run starts at idle, as its slider shows.
+		Do ("tap MenuCanvas/Bottom/Play");
+		Do ("tap MenuCanvas/Bottom/Play");
+		Do ("run 2");
+		Vector3 start = A.transform.position;
+		Do ("run 10");
+		Assert.Equal ("0 %", Text (C + "Throttle/Value"));
+		Assert.Equal (0, TGAircraftFacade.throttle);
+		Assert.InRange (Flat (A.transform.position - start), 0, 0.5f);
 		NoErrors ();
 	}
 
